@@ -41,7 +41,7 @@ namespace SNIPPET
         public override System.Func<String, Microsoft.Quantum.Simulation.Core.QVoid> Body => (__in__) =>
         {
             var name = __in__;
-            (MicrosoftQuantumIntrinsicMessage.Apply)(String.Format("Hello {0}!", name));
+            MicrosoftQuantumIntrinsicMessage.Apply(String.Format("Hello {0}!", name));
             return Microsoft.Quantum.Simulation.Core.QVoid.Instance;
         }
 

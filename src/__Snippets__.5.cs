@@ -438,7 +438,7 @@ namespace SNIPPET
                     {
                         // Copies are passed so the callee cannot change this method's arrays.
                         Rotate.Apply((q?.Copy(), all_angles?.Copy()));
-                        bestframe = -1;
+                        bestframe = 0;
                         maxi = 0.0;
                         // Only these measured results feed the angle update below, so that update
                         // compares against the state from this initial measurement.
@@ -450,7 +450,8 @@ namespace SNIPPET
                             var tempq = new Microsoft.Quantum.Simulation.Core.QArray<Microsoft.Quantum.Simulation.Core.Result>(new[]{q_measure_result[j], q_measure_result[j+1], q_measure_result[j+2], q_measure_result[j+3]});
                             var temp = getFitness.Apply(tempq?.Copy());
                             // The strict comparison against a start of 0.0 means a frame wins only
-                            // with a positive score, and ties keep the earlier frame.
+                            // with a positive score, and ties keep the earlier frame; with no
+                            // positive score the first frame stands, so bestframe is never -1.
                             if (maxi < temp)
                             {
                                 maxi = temp;
@@ -546,7 +547,7 @@ namespace SNIPPET
                             Rotate.Apply((qnew?.Copy(), all_angles?.Copy()));
                             // The winner is reset before rescoring, so bestframe and maxi always
                             // describe the latest measurement only.
-                            bestframe = -1;
+                            bestframe = 0;
                             maxi = 0.0;
                             q_measure_result = MicrosoftQuantumCanonMultiM.Apply(qnew?.Copy());
                             foreach (var j in new Microsoft.Quantum.Simulation.Core.Range(0, count-1))
