@@ -68,8 +68,9 @@ namespace Microsoft.Quantum.Simulation.Simulators
             {
                 next[i] = state[(i & (bit - 1)) | ((i & ~(bit - 1)) << 1)];
             }
-            state = next;
             qubits.Remove(qubit);
+            // With no qubit left, what remains is a global phase, which no later state shows.
+            state = qubits.Count == 0 ? new[] { Complex.One } : next;
         }
 
         /// <summary>Applies the 2x2 matrix to the target wherever every control is |1>.</summary>
