@@ -116,10 +116,10 @@ namespace Tests
         public async Task ModularOracleMultipliesByAPowerAndItsAdjointDividesBack()
         {
             var register = Register(sim, 4, 3);
-            await modularOracle.Run(sim, 7, 15, 2, register);
-            // 7^2 = 4 mod 15, and 4·3 = 12.
-            Assert.Equal(12L, Read(sim, register));
-            sim.Get<IUnitary<(long, long, long, IQArray<Qubit>)>>(typeof(modularOracle)).Adjoint.Apply((7, 15, 2, register));
+            await modularOracle.Run(sim, 7, 15, 3, register);
+            // 7^3 = 13 mod 15, and 13·3 = 9 mod 15.
+            Assert.Equal(9L, Read(sim, register));
+            sim.Get<IUnitary<(long, long, long, IQArray<Qubit>)>>(typeof(modularOracle)).Adjoint.Apply((7, 15, 3, register));
             Assert.Equal(3L, Read(sim, register));
         }
 
