@@ -52,9 +52,9 @@ namespace Microsoft.Quantum.Simulation.Core
     /// What every generated operation and function derives from. A generated class overrides
     /// one name of each pair (__Init__ or Init, __Body__ or Body, ...); the other one forwards.
     /// </summary>
-    public abstract class AbstractCallable : IApplyData
+    public abstract class Operation<I, O> : ICallable<I, O>, IApplyData
     {
-        protected AbstractCallable(IOperationFactory m) { __Factory__ = m; }
+        protected Operation(IOperationFactory m) { __Factory__ = m; }
 
         protected IOperationFactory __Factory__ { get; }
 
@@ -65,13 +65,6 @@ namespace Microsoft.Quantum.Simulation.Core
         public virtual void __Init__() => Init();
 
         public virtual void Init() { }
-
-        IEnumerable<Qubit> IApplyData.Qubits => null;
-    }
-
-    public abstract class Operation<I, O> : AbstractCallable, ICallable<I, O>
-    {
-        protected Operation(IOperationFactory m) : base(m) { }
 
         public virtual Func<I, O> Body => null;
 
@@ -96,6 +89,8 @@ namespace Microsoft.Quantum.Simulation.Core
         O2 ICallable.Apply<O2>(object args) => (O2)(object)Apply(Args.To<I>(args));
 
         public ICallable<P, O> Partial<P>(Func<P, I> mapper) => new PartialCallable<P, I, O>(this, mapper);
+
+        IEnumerable<Qubit> IApplyData.Qubits => null;
     }
 
     public abstract class Function<I, O> : Operation<I, O>

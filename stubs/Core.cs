@@ -108,9 +108,9 @@ namespace Microsoft.Quantum.Simulation.Core
             End = end;
         }
 
-        public long Start { get; }
-        public long Step { get; }
-        public long End { get; }
+        internal long Start { get; }
+        internal long Step { get; }
+        internal long End { get; }
 
         public IEnumerator<long> GetEnumerator()
         {

@@ -40,7 +40,7 @@ namespace Microsoft.Quantum.Simulation.Simulators
                     ? Activator.CreateInstance(type, this)
                     : Activator.CreateInstance(typeof(UdtConstructor<,>).MakeGenericType(udt.GetGenericArguments()[0], type), this);
                 instances[type] = instance;
-                (instance as AbstractCallable)?.__Init__();
+                instance.GetType().GetMethod("__Init__")?.Invoke(instance, null);
             }
             return (T)instance;
         }

@@ -102,6 +102,7 @@ namespace Tests
             {
                 bool x(int i) => ((index >> i) & 1) == 1;
                 var aux0 = x(1) ^ x(3) ^ x(5);
+                // As the circuit computes it: its two CCNOTs from inputs 1 and 3 cancel.
                 var aux1 = x(3) && x(5);
                 var aux2 = x(0) ^ x(2) ^ x(4) ^ x(6);
                 var aux3 = (x(0) && x(2)) ^ (x(0) && x(4)) ^ (x(0) && x(6)) ^ (x(2) && x(4)) ^ (x(2) && x(6)) ^ (x(4) && x(6));
@@ -110,6 +111,15 @@ namespace Tests
                 Assert.Equal((aux4 && !aux11) ^ (aux0 && !aux1 && aux4), x(7));
             }
             await Task4_ResourceEstimationWrapper.Run(sim);
+        }
+
+        [Fact]
+        public async Task FitnessReadsAFrameWithItsFirstQubitAsTheHighestBit()
+        {
+            // Qubits 0, 2 and 3 are One: the frame reads 1011, which is 11.
+            var register = Register(sim, 4, 0b1101);
+            var (lines, _) = await Capture(() => fitnessMeasure.Run(sim, register.Copy(), 4, 1));
+            Assert.Equal(new[] { "x = 11" }, lines);
         }
 
         [Fact]
