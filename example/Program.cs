@@ -8,9 +8,6 @@ using System.Threading.Tasks;
 using Microsoft.Quantum.Simulation.Core;
 using Microsoft.Quantum.Simulation.Simulators;
 
-CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
-CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-
 var name = args.FirstOrDefault() ?? "";
 var run = typeof(SNIPPET.Hello).Assembly.GetType("SNIPPET." + name)?.GetMethod("Run", BindingFlags.Public | BindingFlags.Static);
 if (run == null)

@@ -297,7 +297,7 @@ namespace Microsoft.Quantum.Simulation.Core
                 var types = type.GetGenericArguments();
                 return Activator.CreateInstance(type, types.Select((t, i) => To(t, tuple[i])).ToArray());
             }
-            return value is IConvertible && typeof(IConvertible).IsAssignableFrom(type) ? System.Convert.ChangeType(value, type) : value;
+            return value;
         }
 
         /// <summary>Binds the generic parameters in pattern so that it matches a value of type actual.</summary>
