@@ -83,10 +83,9 @@ namespace SNIPPET
                     // controls x = 2 and r[0] controls x = 4.
                     modularOracle__.Controlled.Apply((new QArray<Qubit>(r[(((r.Length - j) - 1L))]), (a, N, x, eigen)));
                     x *= 2L;
-                    // inverse_QFT is applied inside the loop, so it runs once for every counting
-                    // qubit rather than once at the end.
-                    inverse_QFT__.Apply(r);
                 }
+                // inverse_QFT runs once, after every controlled power.
+                inverse_QFT__.Apply(r);
             }
             return QVoid.Instance;
         }

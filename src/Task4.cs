@@ -61,7 +61,7 @@ namespace SNIPPET {
                     ((ICallable<(Qubit, Qubit), QVoid>)CNOT__).Apply((input[3L], aux[0L]));
                     ((ICallable<(Qubit, Qubit), QVoid>)CNOT__).Apply((input[5L], aux[0L]));
                     ((ICallable<(Qubit, Qubit, Qubit), QVoid>)CCNOT__).Apply((input[1L], input[3L], aux[1L]));
-                    ((ICallable<(Qubit, Qubit, Qubit), QVoid>)CCNOT__).Apply((input[1L], input[3L], aux[1L]));
+                    ((ICallable<(Qubit, Qubit, Qubit), QVoid>)CCNOT__).Apply((input[1L], input[5L], aux[1L]));
                     ((ICallable<(Qubit, Qubit, Qubit), QVoid>)CCNOT__).Apply((input[3L], input[5L], aux[1L]));
                     ((ICallable<(Qubit, Qubit), QVoid>)CNOT__).Apply((input[0L], aux[2L]));
                     ((ICallable<(Qubit, Qubit), QVoid>)CNOT__).Apply((input[2L], aux[2L]));
@@ -114,7 +114,7 @@ namespace SNIPPET {
                     ((ICallable<(Qubit, Qubit), QVoid>)CNOT__.Adjoint).Apply((input[2L], aux[2L]));
                     ((ICallable<(Qubit, Qubit), QVoid>)CNOT__.Adjoint).Apply((input[0L], aux[2L]));
                     ((ICallable<(Qubit, Qubit, Qubit), QVoid>)CCNOT__.Adjoint).Apply((input[3L], input[5L], aux[1L]));
-                    ((ICallable<(Qubit, Qubit, Qubit), QVoid>)CCNOT__.Adjoint).Apply((input[1L], input[3L], aux[1L]));
+                    ((ICallable<(Qubit, Qubit, Qubit), QVoid>)CCNOT__.Adjoint).Apply((input[1L], input[5L], aux[1L]));
                     ((ICallable<(Qubit, Qubit, Qubit), QVoid>)CCNOT__.Adjoint).Apply((input[1L], input[3L], aux[1L]));
                     ((ICallable<(Qubit, Qubit), QVoid>)CNOT__.Adjoint).Apply((input[5L], aux[0L]));
                     ((ICallable<(Qubit, Qubit), QVoid>)CNOT__.Adjoint).Apply((input[3L], aux[0L]));
@@ -160,7 +160,7 @@ namespace SNIPPET {
                     ((ICallable<(Qubit, Qubit), QVoid>)CNOT__).Apply((input[3L], aux[0L]));
                     ((ICallable<(Qubit, Qubit), QVoid>)CNOT__).Apply((input[5L], aux[0L]));
                     ((ICallable<(Qubit, Qubit, Qubit), QVoid>)CCNOT__).Apply((input[1L], input[3L], aux[1L]));
-                    ((ICallable<(Qubit, Qubit, Qubit), QVoid>)CCNOT__).Apply((input[1L], input[3L], aux[1L]));
+                    ((ICallable<(Qubit, Qubit, Qubit), QVoid>)CCNOT__).Apply((input[1L], input[5L], aux[1L]));
                     ((ICallable<(Qubit, Qubit, Qubit), QVoid>)CCNOT__).Apply((input[3L], input[5L], aux[1L]));
                     ((ICallable<(Qubit, Qubit), QVoid>)CNOT__).Apply((input[0L], aux[2L]));
                     ((ICallable<(Qubit, Qubit), QVoid>)CNOT__).Apply((input[2L], aux[2L]));
@@ -213,7 +213,7 @@ namespace SNIPPET {
                     ((ICallable<(Qubit, Qubit), QVoid>)CNOT__.Adjoint).Apply((input[2L], aux[2L]));
                     ((ICallable<(Qubit, Qubit), QVoid>)CNOT__.Adjoint).Apply((input[0L], aux[2L]));
                     ((ICallable<(Qubit, Qubit, Qubit), QVoid>)CCNOT__.Adjoint).Apply((input[3L], input[5L], aux[1L]));
-                    ((ICallable<(Qubit, Qubit, Qubit), QVoid>)CCNOT__.Adjoint).Apply((input[1L], input[3L], aux[1L]));
+                    ((ICallable<(Qubit, Qubit, Qubit), QVoid>)CCNOT__.Adjoint).Apply((input[1L], input[5L], aux[1L]));
                     ((ICallable<(Qubit, Qubit, Qubit), QVoid>)CCNOT__.Adjoint).Apply((input[1L], input[3L], aux[1L]));
                     ((ICallable<(Qubit, Qubit), QVoid>)CNOT__.Adjoint).Apply((input[5L], aux[0L]));
                     ((ICallable<(Qubit, Qubit), QVoid>)CNOT__.Adjoint).Apply((input[3L], aux[0L]));

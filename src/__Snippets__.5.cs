@@ -134,7 +134,7 @@ namespace SNIPPET
                         }
                     }
 
-                    return 0L;
+                    return bestframe;
                 }
                 ;
             }

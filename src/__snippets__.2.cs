@@ -211,7 +211,7 @@ namespace SNIPPET
         protected ICallable<long,long> Microsoft__Quantum__Math__BitSizeI { get; set; }
         protected IUnitary<Qubit> X__ { get; set; }
         protected ICallable<(long,long,IQArray<Qubit>,IQArray<Qubit>),QVoid> QPE_Reference__ { get; set; }
-        protected ICallable<Qubit,Result> Microsoft__Quantum__Measurement__MResetX { get; set; }
+        protected ICallable<Qubit,Result> Microsoft__Quantum__Measurement__MResetZ { get; set; }
         // Overriding Body.
         public override System.Func<global::System.ValueTuple<global::System.Int64,global::System.Int64,global::System.Int64>, global::System.Int64> __Body__ => ((__in__) =>
         {
@@ -238,9 +238,9 @@ namespace SNIPPET
                     foreach (var i in new QRange(0L, prec - 1L))
                     {
                         // Each measured bit is shifted into the low end, so the first qubit
-                        // measured becomes the most significant bit. Bits 1, 0, 1 give 5. MResetX
+                        // measured becomes the most significant bit. Bits 1, 0, 1 give 5. MResetZ
                         // also returns each qubit to zero before release.
-                        freq_guess = this.Microsoft__Quantum__Measurement__MResetX.Apply(target__1[i]) == Result.One ? freq_guess * 2L + 1L : freq_guess * 2L;
+                        freq_guess = this.Microsoft__Quantum__Measurement__MResetZ.Apply(target__1[i]) == Result.One ? freq_guess * 2L + 1L : freq_guess * 2L;
                     }
                 }
                 catch
@@ -283,7 +283,7 @@ namespace SNIPPET
             this.Microsoft__Quantum__Math__BitSizeI = this.__Factory__.Get<ICallable<long,long>>(typeof(Microsoft.Quantum.Math.BitSizeI));
             this.X__ = this.__Factory__.Get<IUnitary<Qubit>>(typeof(Microsoft.Quantum.Intrinsic.X));
             this.QPE_Reference__ = this.__Factory__.Get<ICallable<(long,long,IQArray<Qubit>,IQArray<Qubit>),QVoid>>(typeof(SNIPPET.QPE_Reference));
-            this.Microsoft__Quantum__Measurement__MResetX = this.__Factory__.Get<ICallable<Qubit,Result>>(typeof(Microsoft.Quantum.Measurement.MResetX));
+            this.Microsoft__Quantum__Measurement__MResetZ = this.__Factory__.Get<ICallable<Qubit,Result>>(typeof(Microsoft.Quantum.Measurement.MResetZ));
         }
 
         public override Microsoft.Quantum.Simulation.Core.IApplyData __DataIn__(global::System.ValueTuple<global::System.Int64,global::System.Int64,global::System.Int64> data) => new In(data);

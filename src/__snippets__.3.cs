@@ -68,9 +68,9 @@ namespace SNIPPET
 
             foreach (var i in new QRange(0L, (qs.Length - 1L)))
             {
-                // This skips the middle index of an odd-length register, where both operands of
-                // SWAP would be the same qubit.
-                if (i != ((qs.Length - 1L) - i))
+                // Only the first half swaps, each pair once; this skips the middle index of an
+                // odd-length register, where both operands of SWAP would be the same qubit.
+                if (i < ((qs.Length - 1L) - i))
                 {
                     SWAP__.Apply((qs[i], qs[((qs.Length - 1L) - i)]));
                 }
@@ -91,7 +91,7 @@ namespace SNIPPET
             var qs = __in__;
             foreach (var i in RangeReverse__.Apply(new QRange(0L, (qs.Length - 1L))))
             {
-                if (i != ((qs.Length - 1L) - i))
+                if (i < ((qs.Length - 1L) - i))
                 {
                     SWAP__.Adjoint.Apply((qs[i], qs[((qs.Length - 1L) - i)]));
                 }
@@ -143,7 +143,7 @@ namespace SNIPPET
 
             foreach (var i in new QRange(0L, (qs.Length - 1L)))
             {
-                if (i != ((qs.Length - 1L) - i))
+                if (i < ((qs.Length - 1L) - i))
                 {
                     SWAP__.Controlled.Apply((__controls__, (qs[i], qs[((qs.Length - 1L) - i)])));
                 }
@@ -164,7 +164,7 @@ namespace SNIPPET
             var qs = __rest__;
             foreach (var i in RangeReverse__.Apply(new QRange(0L, (qs.Length - 1L))))
             {
-                if (i != ((qs.Length - 1L) - i))
+                if (i < ((qs.Length - 1L) - i))
                 {
                     SWAP__.Adjoint.Controlled.Apply((__controls__, (qs[i], qs[((qs.Length - 1L) - i)])));
                 }

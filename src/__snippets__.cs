@@ -70,17 +70,17 @@ namespace SNIPPET
                 foreach (var qubitIdx in new QRange(0L, n - 1L))
                 {
                     this.H__.Apply(register[qubitIdx]);
-                    // The range 1..qubitIdx-1 is empty when qubitIdx is 0 or 1, so those qubits
-                    // receive only the Hadamard.
-                    foreach (var i in new QRange(1L, qubitIdx - 1L))
+                    // The range qubitIdx+1..n-1 is empty for the last qubit, so it receives only
+                    // the Hadamard.
+                    foreach (var i in new QRange(qubitIdx + 1L, n - 1L))
                     {
                         // R1Frac(2, k, target) rotates by the fraction 2/2^k of pi, controlled on
-                        // register[i]. For example, qubitIdx 3 gives k = 3 for i = 1 (pi/4) and k
-                        // = 2 for i = 2 (pi/2). The nearer the control index is to the target, the
-                        // larger the angle.
+                        // register[i], a qubit not yet transformed. For example, qubitIdx 0 gives
+                        // k = 2 for i = 1 (pi/2) and k = 3 for i = 2 (pi/4). The nearer the
+                        // control index is to the target, the larger the angle.
                         this.R1Frac__.Controlled.Apply((
                             new QArray<Qubit>(new [] { register[i] }),
-                            (2L, qubitIdx - i + 1L, register[qubitIdx])));
+                            (2L, i - qubitIdx + 1L, register[qubitIdx])));
                     }
                 }
                 // The reversal comes last, so the output qubit order is reversed relative to the
@@ -104,11 +104,11 @@ namespace SNIPPET
                 // loops therefore replay the body's gates backwards.
                 foreach (var qubitIdx in RangeReverse__.Apply(new QRange(0L, n - 1L)))
                 {
-                    foreach (var i in RangeReverse__.Apply(new QRange(1L, qubitIdx - 1L)))
+                    foreach (var i in RangeReverse__.Apply(new QRange(qubitIdx + 1L, n - 1L)))
                     {
                         this.R1Frac__.Controlled.Adjoint.Apply((
                             new QArray<Qubit>(new [] { register[i] }),
-                            (2L, qubitIdx - i + 1L, register[qubitIdx])));
+                            (2L, i - qubitIdx + 1L, register[qubitIdx])));
                     }
                     // The Hadamard ran before the rotations on this qubit in the body, so its
                     // adjoint comes after them here.
@@ -131,13 +131,13 @@ namespace SNIPPET
                 foreach (var qubitIdx in new QRange(0L, n - 1L))
                 {
                     this.H__.Controlled.Apply((__controlQubits__, register[qubitIdx]));
-                    foreach (var i in new QRange(1L, qubitIdx - 1L))
+                    foreach (var i in new QRange(qubitIdx + 1L, n - 1L))
                     {
                         // The rotation is already controlled on register[i]. The outer Controlled
                         // adds the caller's control qubits to that single control.
                         this.R1Frac__.Controlled.Controlled.Apply((__controlQubits__, (
                             new QArray<Qubit>(new [] { register[i] }),
-                            (2L, qubitIdx - i + 1L, register[qubitIdx]))));
+                            (2L, i - qubitIdx + 1L, register[qubitIdx]))));
                     }
                 }
                 this.ReverseRegister__.Controlled.Apply((__controlQubits__, (register)));
@@ -158,11 +158,11 @@ namespace SNIPPET
                 this.ReverseRegister__.Adjoint.Controlled.Apply((__controlQubits__, (register)));
                 foreach (var qubitIdx in RangeReverse__.Apply(new QRange(0L, n - 1L)))
                 {
-                    foreach (var i in RangeReverse__.Apply(new QRange(1L, qubitIdx - 1L)))
+                    foreach (var i in RangeReverse__.Apply(new QRange(qubitIdx + 1L, n - 1L)))
                     {
                         this.R1Frac__.Controlled.Adjoint.Controlled.Apply((__controlQubits__, (
                             new QArray<Qubit>(new [] { register[i] }),
-                            (2L, qubitIdx - i + 1L, register[qubitIdx]))));
+                            (2L, i - qubitIdx + 1L, register[qubitIdx]))));
                     }
                     this.H__.Adjoint.Controlled.Apply((__controlQubits__, register[qubitIdx]));
                 }

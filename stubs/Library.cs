@@ -19,18 +19,6 @@ namespace Microsoft.Quantum.Measurement
             return result;
         };
     }
-
-    public class MResetX : Operation<Qubit, Result>
-    {
-        public MResetX(IOperationFactory m) : base(m) { }
-        public override Func<Qubit, Result> __Body__ => q =>
-        {
-            Simulator.Apply(Matrices.H, null, q);
-            var result = Simulator.M(q);
-            Simulator.Reset(q);
-            return result;
-        };
-    }
 }
 
 namespace Microsoft.Quantum.Canon

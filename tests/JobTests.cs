@@ -118,6 +118,11 @@ namespace Tests
             var factors = Regex.Match(lines.Last(), @"^The factors are (\d+) and (\d+)$");
             Assert.Equal(15, int.Parse(factors.Groups[1].Value) * int.Parse(factors.Groups[2].Value));
             Assert.Equal(4L, await GetPeriod.Run(sim, 7, 15));
+            // 7 has period 4 mod 15, so four counting qubits read 16·s/4 exactly: a multiple of 4.
+            for (var run = 0; run < 8; run++)
+            {
+                Assert.Contains(await ConstructPhaseEstimation.Run(sim, 7, 15, 4), new[] { 0L, 4L, 8L, 12L });
+            }
             Assert.Equal((5L, 5L), await single_test2.Run(sim));
             var products = (await Printed(() => group_test.Run(sim))).Select(line => Regex.Match(line, @"^The factors are (\d+) and (\d+)$"))
                 .Where(m => m.Success).Select(m => int.Parse(m.Groups[1].Value) * int.Parse(m.Groups[2].Value));

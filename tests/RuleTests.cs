@@ -32,6 +32,24 @@ namespace Tests
         }
 
         [Fact]
+        public void FourierTransformsTurnABasisStateIntoItsPhaseWave()
+        {
+            // Both read qubit 0 as the highest bit: |x> goes to the sum over y of e^{2πi·xy/8}|y>/√8.
+            long Reversed(long b) => ((b & 1) << 2) | (b & 2) | (b >> 2);
+            foreach (var transform in new[] { typeof(QuantumFourierTransform), typeof(QFT) })
+            {
+                var register = Register(sim, 3, 6);
+                sim.Get<IUnitary<IQArray<Qubit>>>(transform).Apply(register);
+                var state = State(sim);
+                foreach (var index in Enumerable.Range(0, 8))
+                {
+                    AssertClose(Complex.FromPolarCoordinates(Math.Sqrt(1.0 / 8), 2 * Math.PI * Reversed(6) * Reversed(index) / 8), state[index]);
+                }
+                sim.Get<Release>(typeof(Release)).Apply(register);
+            }
+        }
+
+        [Fact]
         public void ReverseRegisterActsOnlyWhenItsControlIsOne()
         {
             var reverse = sim.Get<IUnitary<IQArray<Qubit>>>(typeof(ReverseRegister));
@@ -102,8 +120,7 @@ namespace Tests
             {
                 bool x(int i) => ((index >> i) & 1) == 1;
                 var aux0 = x(1) ^ x(3) ^ x(5);
-                // As the circuit computes it: its two CCNOTs from inputs 1 and 3 cancel.
-                var aux1 = x(3) && x(5);
+                var aux1 = (x(1) && x(3)) ^ (x(1) && x(5)) ^ (x(3) && x(5));
                 var aux2 = x(0) ^ x(2) ^ x(4) ^ x(6);
                 var aux3 = (x(0) && x(2)) ^ (x(0) && x(4)) ^ (x(0) && x(6)) ^ (x(2) && x(4)) ^ (x(2) && x(6)) ^ (x(4) && x(6));
                 var aux4 = x(0) && x(2) && x(4) && x(6);
@@ -114,12 +131,13 @@ namespace Tests
         }
 
         [Fact]
-        public async Task FitnessReadsAFrameWithItsFirstQubitAsTheHighestBit()
+        public async Task FitnessReadsFramesWithTheirFirstQubitAsTheHighestBitAndPicksTheFittest()
         {
-            // Qubits 0, 2 and 3 are One: the frame reads 1011, which is 11.
-            var register = Register(sim, 4, 0b1101);
-            var (lines, _) = await Capture(() => fitnessMeasure.Run(sim, register.Copy(), 4, 1));
-            Assert.Equal(new[] { "x = 11" }, lines);
+            // Qubits 1 and 3 are One: frame 0 reads 0101, which is 5 and scores 0; frame 1 reads 1010.
+            var register = Register(sim, 5, 0b01010);
+            var (lines, best) = await Capture(() => fitnessMeasure.Run(sim, register.Copy(), 4, 2));
+            Assert.Equal(new[] { "x = 5", "x = 10" }, lines);
+            Assert.Equal(1L, best);
         }
 
         [Fact]
