@@ -123,8 +123,8 @@ namespace SNIPPET
                     var f = new Microsoft.Quantum.Math.Fraction((period, Microsoft.Quantum.Simulation.Core.Extensions.Pow(2L, precision)));
                     // The convergent's denominator is bounded by N because a period modulo N
                     // cannot exceed N. Its second component is taken as the period candidate.
-                    var ff = this.Microsoft__Quantum__Math__ContinuedFractionConvergentI.Apply((f, N));
-                    var convergent_period = this.Microsoft__Quantum__Math__AbsI.Apply(this.Microsoft__Quantum__Canon__Snd.Apply<long>(ff.Data));
+                    var convergent = this.Microsoft__Quantum__Math__ContinuedFractionConvergentI.Apply((f, N));
+                    var convergent_period = this.Microsoft__Quantum__Math__AbsI.Apply(this.Microsoft__Quantum__Canon__Snd.Apply<long>(convergent.Data));
                     // This folds the new candidate into the running guess as a least common
                     // multiple. Guesses 2 and 3 combine to 6. A guess that already divides the
                     // running value leaves it unchanged.
@@ -219,42 +219,42 @@ namespace SNIPPET
             var freq_guess = 0L;
             // The target register is as wide as the bit size of N, for example 5 qubits when N is
             // 21.
-            var target__0 = this.Allocate__.Apply(this.Microsoft__Quantum__Math__BitSizeI.Apply(N));
-            var release__0 = true;
+            var target = this.Allocate__.Apply(this.Microsoft__Quantum__Math__BitSizeI.Apply(N));
+            var releaseTarget = true;
             try
             {
                 // This flips the first target qubit so that the target register does not start in
                 // the all-zero state before phase estimation.
-                this.X__.Apply(target__0[0L]);
+                this.X__.Apply(target[0L]);
                 // The estimation register has prec qubits, so the returned value lies between 0
                 // and 2^prec - 1.
-                var target__1 = this.Allocate__.Apply(prec);
-                var release__1 = true;
+                var estimation = this.Allocate__.Apply(prec);
+                var releaseEstimation = true;
                 try
                 {
                     // Phase estimation writes its result into the prec-qubit register, with the
                     // target register as the eigenstate register.
-                    this.QPE_Reference__.Apply((x, N, target__1, target__0));
+                    this.QPE_Reference__.Apply((x, N, estimation, target));
                     foreach (var i in new QRange(0L, prec - 1L))
                     {
                         // Each measured bit is shifted into the low end, so the first qubit
                         // measured becomes the most significant bit. Bits 1, 0, 1 give 5. MResetZ
                         // also returns each qubit to zero before release.
-                        freq_guess = this.Microsoft__Quantum__Measurement__MResetZ.Apply(target__1[i]) == Result.One ? freq_guess * 2L + 1L : freq_guess * 2L;
+                        freq_guess = this.Microsoft__Quantum__Measurement__MResetZ.Apply(estimation[i]) == Result.One ? freq_guess * 2L + 1L : freq_guess * 2L;
                     }
                 }
                 catch
                 {
                     // When an exception escapes, this register is not released and the exception
                     // is rethrown unchanged. Release happens only on normal exit.
-                    release__1 = false;
+                    releaseEstimation = false;
                     throw;
                 }
                 finally
                 {
-                    if (release__1)
+                    if (releaseEstimation)
                     {
-                        this.Release__.Apply(target__1);
+                        this.Release__.Apply(estimation);
                     }
                 }
             }
@@ -262,14 +262,14 @@ namespace SNIPPET
             {
                 // This follows the same rule for the outer target register: it is released only
                 // when the body completes without an exception.
-                release__0 = false;
+                releaseTarget = false;
                 throw;
             }
             finally
             {
-                if (release__0)
+                if (releaseTarget)
                 {
-                    this.Release__.Apply(target__0);
+                    this.Release__.Apply(target);
                 }
             }
 

@@ -16,9 +16,9 @@ namespace SNIPPET
         protected ICallable<global::System.String, global::Microsoft.Quantum.Simulation.Core.QVoid> MicrosoftQuantumIntrinsicMessage { get; set; }
         public override Func<global::System.String, global::Microsoft.Quantum.Simulation.Core.QVoid> Body => (__in__) =>
         {
-            var l = __in__;
+            var name = __in__;
             // The name is inserted verbatim. With an empty name the output is "Hello !".
-            MicrosoftQuantumIntrinsicMessage.Apply(string.Format("Hello {0}!", l));
+            MicrosoftQuantumIntrinsicMessage.Apply(string.Format("Hello {0}!", name));
             return QVoid.Instance;
         }
         ;
@@ -124,11 +124,11 @@ namespace SNIPPET
         protected ICallable<global::Microsoft.Quantum.Simulation.Core.Qubit, global::Microsoft.Quantum.Simulation.Core.QVoid> MicrosoftQuantumIntrinsicReset { get; set; }
         public override Func<global::Microsoft.Quantum.Simulation.Core.Qubit, global::Microsoft.Quantum.Simulation.Core.QVoid> Body => (__in__) =>
         {
-            var l__2 = __in__;
+            var q = __in__;
             // Reset makes H act on |0⟩, giving |+⟩. Without it, a qubit in |1⟩ would end in |-⟩
             // instead.
-            this.MicrosoftQuantumIntrinsicReset.Apply(l__2);
-            ((ICallable<global::Microsoft.Quantum.Simulation.Core.Qubit, global::Microsoft.Quantum.Simulation.Core.QVoid>)this.MicrosoftQuantumIntrinsicH).Apply(l__2);
+            this.MicrosoftQuantumIntrinsicReset.Apply(q);
+            ((ICallable<global::Microsoft.Quantum.Simulation.Core.Qubit, global::Microsoft.Quantum.Simulation.Core.QVoid>)this.MicrosoftQuantumIntrinsicH).Apply(q);
             return QVoid.Instance;
         }
         ;
@@ -163,12 +163,12 @@ namespace SNIPPET
         protected IUnitary<global::Microsoft.Quantum.Simulation.Core.Qubit> MicrosoftQuantumIntrinsicX { get; set; }
         public override Func<global::Microsoft.Quantum.Simulation.Core.Qubit, global::Microsoft.Quantum.Simulation.Core.QVoid> Body => (__in__) =>
         {
-            var l__3 = __in__;
+            var q = __in__;
             // Reset must come first: X maps |0⟩ to |1⟩ and H then gives |-⟩. Starting from any
             // other state, X followed by H would not produce |-⟩.
-            this.MicrosoftQuantumIntrinsicReset.Apply(l__3);
-            ((ICallable<global::Microsoft.Quantum.Simulation.Core.Qubit, global::Microsoft.Quantum.Simulation.Core.QVoid>)this.MicrosoftQuantumIntrinsicX).Apply(l__3);
-            ((ICallable<global::Microsoft.Quantum.Simulation.Core.Qubit, global::Microsoft.Quantum.Simulation.Core.QVoid>)this.MicrosoftQuantumIntrinsicH).Apply(l__3);
+            this.MicrosoftQuantumIntrinsicReset.Apply(q);
+            ((ICallable<global::Microsoft.Quantum.Simulation.Core.Qubit, global::Microsoft.Quantum.Simulation.Core.QVoid>)this.MicrosoftQuantumIntrinsicX).Apply(q);
+            ((ICallable<global::Microsoft.Quantum.Simulation.Core.Qubit, global::Microsoft.Quantum.Simulation.Core.QVoid>)this.MicrosoftQuantumIntrinsicH).Apply(q);
             return QVoid.Instance;
         }
         ;
@@ -206,7 +206,7 @@ namespace SNIPPET
         protected ICallable<global::Microsoft.Quantum.Simulation.Core.Qubit, global::Microsoft.Quantum.Simulation.Core.QVoid> SetPlus { get; set; }
         public override Func<global::Microsoft.Quantum.Simulation.Core.Qubit, global::Microsoft.Quantum.Simulation.Core.QVoid> Body => (__in__) =>
         {
-            var l__4 = __in__;
+            var q = __in__;
             // RandomInt(2) yields 0 or 1, so each branch is taken about half the time. Any other
             // value, if one were returned, falls into the |+⟩ branch.
             var l__5 = this.MicrosoftQuantumMathRandomInt.Apply(2L);
@@ -215,12 +215,12 @@ namespace SNIPPET
                 // The message is emitted before the state is prepared, so the log line is printed
                 // even if the preparation that follows throws.
                 this.MicrosoftQuantumIntrinsicMessage.Apply("Prepared |-⟩");
-                this.SetMinus.Apply(l__4);
+                this.SetMinus.Apply(q);
             }
             else
             {
                 this.MicrosoftQuantumIntrinsicMessage.Apply("Prepared |+⟩");
-                this.SetPlus.Apply(l__4);
+                this.SetPlus.Apply(q);
             }
 
             return QVoid.Instance;
@@ -334,9 +334,9 @@ namespace SNIPPET
         protected ICallable<global::Microsoft.Quantum.Simulation.Core.IQArray<global::Microsoft.Quantum.Simulation.Core.Qubit>, global::Microsoft.Quantum.Simulation.Core.QVoid> MicrosoftQuantumIntrinsicResetAll { get; set; }
         protected ICallable<global::Microsoft.Quantum.Simulation.Core.Qubit, global::Microsoft.Quantum.Simulation.Core.QVoid> PrepareRandomMessage { get; set; }
         /// <summary>
-        /// The body is the member j, which is declared in another part of this partial class.
+        /// The body is MeasureRandomMessages, declared in another part of this partial class.
         /// </summary>
-        public override Func<global::Microsoft.Quantum.Simulation.Core.QVoid, global::Microsoft.Quantum.Simulation.Core.Result> Body => this.j;
+        public override Func<global::Microsoft.Quantum.Simulation.Core.QVoid, global::Microsoft.Quantum.Simulation.Core.Result> Body => this.MeasureRandomMessages;
         public override void Init()
         {
             this.MicrosoftQuantumCanonApplyToEach = this.Factory.Get<ICallable>(typeof(global::Microsoft.Quantum.Canon.ApplyToEach<>));

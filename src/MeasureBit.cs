@@ -13,8 +13,8 @@ namespace SNIPPET {
         {
         }
 
-        String ICallable.Name => "_0354b5ed72be44f486c63c42cbeb8191_QPE";
-        String ICallable.FullName => "SNIPPET._0354b5ed72be44f486c63c42cbeb8191_QPE";
+        String ICallable.Name => "MeasureBit";
+        String ICallable.FullName => "SNIPPET.MeasureBit";
 
         protected ICallable<Qubit,Result> MeasureOp { get; set; }
         

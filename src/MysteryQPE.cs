@@ -38,7 +38,7 @@ namespace SNIPPET {
         /// This wraps a single-qubit measurement that yields 1 for Result.One and 0 otherwise, so
         /// ForEach can map the register to an array of longs.
         /// </summary>
-        private protected ICallable<Qubit, long> _cd60ac42a13b4f3e8b2176730d66d40b_MysteryQPE__ { get; set; }
+        private protected ICallable<Qubit, long> MeasureBitOp { get; set; }
         protected ICallable_P_Microsoft_Quantum_Simulation_Core_Qubit_Microsoft_Quantum_Simulation_Core_QVoid_ Reset__ { get; set; }
         protected ICallable_P_Microsoft_Quantum_Simulation_Core_IQArray_long__SNIPPET_ThetaDecimal____OUT__ ThetaDecimal__ { get; set; }
 
@@ -47,10 +47,10 @@ namespace SNIPPET {
 
             #line 5 "MysteryQPE"
             IQArray<Qubit> first_reg__ = Allocate__.Apply(1L);
-            bool __mutable_bool_helper__1 = true;
+            bool releaseRegister = true;
             try {
                 Qubit measuring_qubit = Allocate__.Apply();
-                bool __mutable_bool_helper__2 = true;
+                bool releaseMeasuringQubit = true;
                 try {
                     // Measuring qubit must be an eigenstate of U for the 
                     // phase estimation algorithm to work, so we prep
@@ -107,7 +107,7 @@ namespace SNIPPET {
 
                     #line 28
                     var bit_string__ = Microsoft__Quantum__Arrays__ForEach.Apply<IQArray<long>>(ValueTuple.Create(
-                        ((ICallable<Qubit, long>)(_cd60ac42a13b4f3e8b2176730d66d40b_MysteryQPE__.Partial<Qubit>(__arg3__ => __arg3__))), (IQArray<Qubit>)first_reg__));
+                        ((ICallable<Qubit, long>)(MeasureBitOp.Partial<Qubit>(__arg3__ => __arg3__))), (IQArray<Qubit>)first_reg__));
 
                     #line 30
                     // The target qubit is reset before it leaves the try block, because release
@@ -126,14 +126,14 @@ namespace SNIPPET {
                     // Clearing the flag on failure keeps the finally block from releasing the
                     // qubit while an exception is still unwinding, so the original exception is
                     // what propagates.
-                    __mutable_bool_helper__2 = false;
+                    releaseMeasuringQubit = false;
                     throw;
                 }
                 finally
                 {
                     // The inner qubit is released only on the success path. On success it has
                     // already been reset, which leaves it in the zero state for release.
-                    if(__mutable_bool_helper__2 == true)
+                    if(releaseMeasuringQubit == true)
                     {
                         Release__.Apply(measuring_qubit);
                     }
@@ -142,7 +142,7 @@ namespace SNIPPET {
             }
             catch
             {
-                __mutable_bool_helper__1 = false;
+                releaseRegister = false;
                 throw;
             }
             finally
@@ -150,7 +150,7 @@ namespace SNIPPET {
                 // The register is released only when no exception passed through this level. The
                 // inner block's release of the target qubit always runs first, so release order
                 // mirrors allocation order.
-                if(__mutable_bool_helper__1 == true)
+                if(releaseRegister == true)
                 {
                     Release__.Apply(first_reg__);
                 }
@@ -174,7 +174,7 @@ namespace SNIPPET {
             this.ControlledUnitaries__ = this.__Factory__.Get<Microsoft.Quantum.Simulation.Core.ICallable<ValueTuple<IQArray<Qubit>, IUnitary, Qubit>, QVoid>>(typeof(ControlledUnitaries));
             this.TGate = this.__Factory__.Get<IUnitary_P_Microsoft_Quantum_Simulation_Core_Qubit_>(typeof(Microsoft.Quantum.Intrinsic.T));
             this.Microsoft__Quantum__Arrays__ForEach = this.__Factory__.Get<ICallable>(typeof(Microsoft.Quantum.Arrays.ForEach<,>));
-            this._cd60ac42a13b4f3e8b2176730d66d40b_MysteryQPE__ = this.__Factory__.Get<ICallable<Qubit, long>>(typeof(_cd60ac42a13b4f3e8b2176730d66d40b_MysteryQPE));
+            this.MeasureBitOp = this.__Factory__.Get<ICallable<Qubit, long>>(typeof(MysteryQPE_MeasureBit));
             this.Reset__ = this.__Factory__.Get<ICallable_P_Microsoft_Quantum_Simulation_Core_Qubit_Microsoft_Quantum_Simulation_Core_QVoid_>(typeof(Microsoft.Quantum.Intrinsic.Reset));
             this.ThetaDecimal__ = this.__Factory__.Get<ICallable_P_Microsoft_Quantum_Simulation_Core_IQArray_long__SNIPPET_ThetaDecimal____OUT__>(typeof(SNIPPET.ThetaDecimal));
         }
@@ -196,14 +196,14 @@ namespace SNIPPET {
     /// Measures one qubit and returns its outcome as 0 or 1. MysteryQPE applies it to each qubit of
     /// the counting register.
     /// </summary>
-    internal class _cd60ac42a13b4f3e8b2176730d66d40b_MysteryQPE : Operation<Qubit, long>, ICallable, IApplyData
+    internal class MysteryQPE_MeasureBit : Operation<Qubit, long>, ICallable, IApplyData
     {
-        public _cd60ac42a13b4f3e8b2176730d66d40b_MysteryQPE(IOperationFactory m) : base(m)
+        public MysteryQPE_MeasureBit(IOperationFactory m) : base(m)
         {
         }
 
-        string ICallable.Name => "_cd60ac42a13b4f3e8b2176730d66d40b_MysteryQPE";
-        string ICallable.FullName => "SNIPPET._cd60ac42a13b4f3e8b2176730d66d40b_MysteryQPE";
+        string ICallable.Name => "MysteryQPE_MeasureBit";
+        string ICallable.FullName => "SNIPPET.MysteryQPE_MeasureBit";
         protected Microsoft.Quantum.Simulation.Core.ICallable<Qubit, Result> MeasureOp { get; set; }
 
         public override Func<Qubit, long> __Body__ => (__in) =>
@@ -227,7 +227,7 @@ namespace SNIPPET {
         public override IApplyData __DataOut__(long data) => new QTuple<long>(data);
         public static System.Threading.Tasks.Task<long> Run(IOperationFactory __m__, Qubit x)
         {
-            return __m__.Run<_cd60ac42a13b4f3e8b2176730d66d40b_MysteryQPE, Qubit, long>(x);
+            return __m__.Run<MysteryQPE_MeasureBit, Qubit, long>(x);
         }
     }
 }

@@ -12,15 +12,15 @@ namespace SNIPPET
     public class Oracle_Menos_I2 : Operation<IQArray<Qubit>, QVoid>, ICallable, IApplyData
     {
         /// <summary>
-        /// Only l[0] is used. Any further qubits are ignored, and an empty array fails on the
+        /// Only qubits[0] is used. Any further qubits are ignored, and an empty array fails on the
         /// index.
         /// </summary>
         public override Func<IQArray<Qubit>, QVoid> Body => (__in) =>
         {
-            var l = __in;
+            var qubits = __in;
             // R with PauliI applies the global phase e^(-i·θ/2). Here θ = 2·π, so the phase is
             // e^(-iπ) = -1, and the state is only multiplied by -1.
-            MicrosoftQuantumIntrinsicR.Apply((Pauli.PauliI, 2.0D * MicrosoftQuantumMathPI.Apply(QVoid.Instance), l[0]));
+            MicrosoftQuantumIntrinsicR.Apply((Pauli.PauliI, 2.0D * MicrosoftQuantumMathPI.Apply(QVoid.Instance), qubits[0]));
             return QVoid.Instance;
         }
 

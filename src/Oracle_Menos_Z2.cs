@@ -12,19 +12,19 @@ namespace SNIPPET
     public class Oracle_Menos_Z2 : Operation<IQArray<Qubit>, QVoid>, ICallable, IApplyData
     {
         /// <summary>
-        /// Only l[0] is touched. An empty array fails on the index, and any extra qubits are left
-        /// alone.
+        /// Only qubits[0] is touched. An empty array fails on the index, and any extra qubits are
+        /// left alone.
         /// </summary>
         public override Func<IQArray<Qubit>, QVoid> Body => (__in) =>
         {
-            var l = __in;
+            var qubits = __in;
             // Z gives |1> a relative phase of -1 against |0>. This relative phase is the
             // observable part that makes the function balanced.
-            MicrosoftQuantumIntrinsicZ.Apply(l[0]);
+            MicrosoftQuantumIntrinsicZ.Apply(qubits[0]);
             // Same θ = 2·π identity rotation as in Oracle_Menos_I2, giving an overall factor of
             // -1. Removing it changes no outcome; swapping the order with Z gives the same
             // operator, since both commute.
-            MicrosoftQuantumIntrinsicR.Apply((Pauli.PauliI, 2.0D * MicrosoftQuantumMathPI.Apply(QVoid.Instance), l[0]));
+            MicrosoftQuantumIntrinsicR.Apply((Pauli.PauliI, 2.0D * MicrosoftQuantumMathPI.Apply(QVoid.Instance), qubits[0]));
             return QVoid.Instance;
         }
 

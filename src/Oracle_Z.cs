@@ -13,10 +13,10 @@ namespace SNIPPET
     {
         public override Func<Qubit, QVoid> Body => (__in) =>
         {
-            var l = __in;
+            var x = __in;
             // Flips the sign of the |1> amplitude. Between the two H gates this acts as X, so a
             // qubit prepared in |0> measures One.
-            MicrosoftQuantumIntrinsicZ.Apply(l);
+            MicrosoftQuantumIntrinsicZ.Apply(x);
             return QVoid.Instance;
         }
 

@@ -45,7 +45,7 @@ namespace SNIPPET{
 
             // One qubit, allocated in Zero.
             var q = Allocate__.Apply();
-            bool __l_0__ = true;
+            bool releaseQubit = true;
             try{
             // X takes the qubit to One. Swapping the order with H would give a different state,
             // though with the same measurement odds.
@@ -53,15 +53,15 @@ namespace SNIPPET{
             // From One, H gives (|0> - |1>)/√2, so the measurement below is Zero or One with
             // probability 1/2 each.
             H__.Apply(q);
-            Result var0 = M__.Apply(q);
+            Result result = M__.Apply(q);
 
             // Resets the qubit to Zero before the release, whichever value was measured.
             Reset__.Apply(q);
-            return var0;
-            }catch{ __l_0__ = false; throw;}
+            return result;
+            }catch{ releaseQubit = false; throw;}
             finally
             {
-                if(__l_0__){Release__.Apply(q);}
+                if(releaseQubit){Release__.Apply(q);}
             }
         };
 

@@ -45,7 +45,7 @@ namespace SNIPPET{
 
             // Allocates one qubit in the Zero state.
             var q = Allocate__.Apply();
-            bool __l_0__ = true;
+            bool releaseQubit = true;
             try{
             // X flips Zero to One. This order matters: H applied afterwards gives (|0> - |1>)/√2,
             // not (|0> + |1>)/√2.
@@ -53,15 +53,15 @@ namespace SNIPPET{
             // The minus sign from the earlier X does not change measurement odds. Zero and One
             // each still come out with probability 1/2.
             H__.Apply(q);
-            Result var0 = M__.Apply(q);
+            Result result = M__.Apply(q);
 
             // Reset returns the qubit to Zero so it is in the state the release expects.
             Reset__.Apply(q);
-            return var0;
-            }catch{ __l_0__ = false; throw;}
+            return result;
+            }catch{ releaseQubit = false; throw;}
             finally
             {
-                if(__l_0__){Release__.Apply(q);}
+                if(releaseQubit){Release__.Apply(q);}
             }
         };
 

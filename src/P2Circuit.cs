@@ -49,7 +49,7 @@ namespace SNIPPET{
             var q0 = Allocate__.Apply(2L);
             var q1 = q0[0L];
             var q2 = q0[1L];
-            bool __l_0__ = true;
+            bool releaseQubits = true;
             try{
             // H must come before CNOT. Without the superposition on q1, the CNOT leaves the pair
             // in |00>.
@@ -61,16 +61,16 @@ namespace SNIPPET{
             Microsoft__Quantum__Diagnostics__DumpMachine.Apply(QVoid.Instance);
             // Measures q1, not q2. Because the pair is correlated, the odds are the same: Zero or
             // One with probability 1/2.
-            Result var0 = M__.Apply(q1);
+            Result result = M__.Apply(q1);
 
             // Both qubits are returned to Zero. Only measuring one of them does not put the other
             // back to Zero before release.
             ResetAll__.Apply(q0);
-            return var0;
-            }catch{ __l_0__ = false; throw;}
+            return result;
+            }catch{ releaseQubits = false; throw;}
             finally
             {
-                if(__l_0__){Release__.Apply(q0);}
+                if(releaseQubits){Release__.Apply(q0);}
             }
         };
 

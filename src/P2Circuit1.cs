@@ -50,7 +50,7 @@ namespace SNIPPET{
             var q0 = Allocate__.Apply(2L);
             var q1 = q0[0L];
             var q2 = q0[1L];
-            bool __l_0__ = true;
+            bool releaseQubits = true;
             try{
             // H puts q1 in an equal superposition, (|0> + |1>)/√2. This must happen before CNOT,
             // or the pair stays in |00> and is never entangled.
@@ -63,17 +63,17 @@ namespace SNIPPET{
             Microsoft__Quantum__Diagnostics__DumpMachine.Apply(QVoid.Instance);
             // Measuring q2 gives Zero or One, each with probability 1/2. It also collapses q1 to
             // the same value.
-            Result var0 = M__.Apply(q2);
+            Result result = M__.Apply(q2);
 
             // Qubits must be back in Zero before they are released. Without this reset, the
             // release that follows in finally would act on qubits still holding the measured
             // state.
             ResetAll__.Apply(q0);
-            return var0;
-            }catch{ __l_0__ = false; throw;}
+            return result;
+            }catch{ releaseQubits = false; throw;}
             finally
             {
-                if(__l_0__){Release__.Apply(q0);}
+                if(releaseQubits){Release__.Apply(q0);}
             }
         };
 

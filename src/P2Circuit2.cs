@@ -66,38 +66,38 @@ namespace SNIPPET {
                 {
                     // Two qubits are allocated, each starting in the zero state. Indices 0 and 1
                     // are the only valid ones below.
-                    Microsoft.Quantum.Simulation.Core.IQArray<Microsoft.Quantum.Simulation.Core.Qubit> __qsVar0__qubits__s = this.Allocate__.Apply(2L);
+                    Microsoft.Quantum.Simulation.Core.IQArray<Microsoft.Quantum.Simulation.Core.Qubit> qubits = this.Allocate__.Apply(2L);
                     // Stays true on the normal path, so the finally block releases the qubits. The
                     // catch clears it, so release is skipped when an exception escapes.
-                    bool __qsVar1____QsRefCallIterationCounter____bool__ = true;
+                    bool releaseQubits = true;
                     try
                     {
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.H__).Apply(__qsVar0__qubits__s[(int)0L]);
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.X__).Apply(__qsVar0__qubits__s[(int)0L]);
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<System.ValueTuple<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Qubit>, Microsoft.Quantum.Simulation.Core.QVoid>)this.CNOT__).Apply((__qsVar0__qubits__s[(int)0L], __qsVar0__qubits__s[(int)1L]));
+                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.H__).Apply(qubits[(int)0L]);
+                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.X__).Apply(qubits[(int)0L]);
+                        ((Microsoft.Quantum.Simulation.Core.ICallable<System.ValueTuple<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Qubit>, Microsoft.Quantum.Simulation.Core.QVoid>)this.CNOT__).Apply((qubits[(int)0L], qubits[(int)1L]));
                         // Expected dump: amplitude 1/√2 on |00⟩ and on |11⟩. H on |0⟩ gives |+⟩, X
                         // leaves |+⟩ unchanged, and CNOT copies qubit 0 into qubit 1.
                         this.Microsoft__Quantum__Diagnostics__DumpMachine.Apply(QVoid.Instance);
                         // Only qubit 1 is measured. Each outcome has probability 1/2, and qubit 0
                         // collapses to the same value.
-                        Microsoft.Quantum.Simulation.Core.Result __qsVar2__results__s = ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Result>)this.M__).Apply(__qsVar0__qubits__s[(int)1L]);
+                        Microsoft.Quantum.Simulation.Core.Result result = ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Result>)this.M__).Apply(qubits[(int)1L]);
                         // Both qubits must be back in the zero state before release. Removing this
                         // makes release see a measured, possibly One, qubit.
-                        this.ResetAll__.Apply(__qsVar0__qubits__s);
-                        return __qsVar2__results__s;
+                        this.ResetAll__.Apply(qubits);
+                        return result;
                     }
                     catch
                     {
                         // This marks the qubits as not released. They may not be in the zero state
                         // after a mid-circuit exception.
-                        __qsVar1____QsRefCallIterationCounter____bool__ = false;
+                        releaseQubits = false;
                         throw;
                     }
                     finally
                     {
-                        if (__qsVar1____QsRefCallIterationCounter____bool__)
+                        if (releaseQubits)
                         {
-                            this.Release__.Apply(__qsVar0__qubits__s);
+                            this.Release__.Apply(qubits);
                         }
                     }
                 }

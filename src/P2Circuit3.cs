@@ -50,7 +50,7 @@ namespace SNIPPET{
             var q0 = Allocate__.Apply(2L);
             var q1 = q0[0L];
             var q2 = q0[1L];
-            bool __l_0__ = true;
+            bool releaseQubits = true;
             try{
             // H gives q1 equal amplitude on 0 and 1 before the CNOT.
             H__.Apply(q1);
@@ -64,15 +64,15 @@ namespace SNIPPET{
             // visible.
             Microsoft__Quantum__Diagnostics__DumpMachine.Apply(QVoid.Instance);
             // q2 reads Zero or One with probability 1/2 each. q1 collapses to the opposite value.
-            Result var0 = M__.Apply(q2);
+            Result result = M__.Apply(q2);
 
             // Both qubits must be reset to Zero before release, whatever was measured.
             ResetAll__.Apply(q0);
-            return var0;
-            }catch{ __l_0__ = false; throw;}
+            return result;
+            }catch{ releaseQubits = false; throw;}
             finally
             {
-                if(__l_0__){Release__.Apply(q0);}
+                if(releaseQubits){Release__.Apply(q0);}
             }
         };
 

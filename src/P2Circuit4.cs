@@ -63,39 +63,39 @@ namespace SNIPPET {
                 return (__in) =>
                 {
                     // Two qubits start in the zero state. Indices 0 and 1 are the only ones used.
-                    Microsoft.Quantum.Simulation.Core.IQArray<Microsoft.Quantum.Simulation.Core.Qubit> __qsVar0__qubits__s = this.Allocate__.Apply(2L);
+                    Microsoft.Quantum.Simulation.Core.IQArray<Microsoft.Quantum.Simulation.Core.Qubit> qubits = this.Allocate__.Apply(2L);
                     // True on the normal path so finally releases the qubits. The catch clears it,
                     // so release is skipped after an exception.
-                    bool __qsVar1____QsRefCallIterationCounter____bool__ = true;
+                    bool releaseQubits = true;
                     try
                     {
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.H__).Apply(__qsVar0__qubits__s[(int)0L]);
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.X__).Apply(__qsVar0__qubits__s[(int)0L]);
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.X__).Apply(__qsVar0__qubits__s[(int)1L]);
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<System.ValueTuple<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Qubit>, Microsoft.Quantum.Simulation.Core.QVoid>)this.CNOT__).Apply((__qsVar0__qubits__s[(int)0L], __qsVar0__qubits__s[(int)1L]));
+                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.H__).Apply(qubits[(int)0L]);
+                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.X__).Apply(qubits[(int)0L]);
+                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.X__).Apply(qubits[(int)1L]);
+                        ((Microsoft.Quantum.Simulation.Core.ICallable<System.ValueTuple<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Qubit>, Microsoft.Quantum.Simulation.Core.QVoid>)this.CNOT__).Apply((qubits[(int)0L], qubits[(int)1L]));
                         // Expected dump: amplitude 1/√2 on |01⟩ and on |10⟩. H then X gives |+⟩ on
                         // qubit 0, X sets qubit 1 to One, and CNOT flips qubit 1 where qubit 0 is
                         // One.
                         this.Microsoft__Quantum__Diagnostics__DumpMachine.Apply(QVoid.Instance);
                         // Qubit 1 reads Zero or One with probability 1/2 each. Qubit 0 collapses
                         // to the opposite value.
-                        Microsoft.Quantum.Simulation.Core.Result __qsVar2__results__s = ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Result>)this.M__).Apply(__qsVar0__qubits__s[(int)1L]);
+                        Microsoft.Quantum.Simulation.Core.Result result = ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Result>)this.M__).Apply(qubits[(int)1L]);
                         // Zeroes both qubits so release gets qubits in their initial state.
-                        this.ResetAll__.Apply(__qsVar0__qubits__s);
-                        return __qsVar2__results__s;
+                        this.ResetAll__.Apply(qubits);
+                        return result;
                     }
                     catch
                     {
                         // After an exception the qubits may hold any state, so they are not handed
                         // back for release.
-                        __qsVar1____QsRefCallIterationCounter____bool__ = false;
+                        releaseQubits = false;
                         throw;
                     }
                     finally
                     {
-                        if (__qsVar1____QsRefCallIterationCounter____bool__)
+                        if (releaseQubits)
                         {
-                            this.Release__.Apply(__qsVar0__qubits__s);
+                            this.Release__.Apply(qubits);
                         }
                     }
                 }

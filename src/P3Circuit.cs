@@ -62,39 +62,39 @@ namespace SNIPPET {
                 {
                     // Two fresh qubits in the zero state. Qubit 0 is the CNOT control and qubit 1
                     // the target.
-                    Microsoft.Quantum.Simulation.Core.IQArray<Microsoft.Quantum.Simulation.Core.Qubit> __qsVar0__qubits__s = this.Allocate__.Apply(2L);
+                    Microsoft.Quantum.Simulation.Core.IQArray<Microsoft.Quantum.Simulation.Core.Qubit> qubits = this.Allocate__.Apply(2L);
                     // True on the normal path so finally releases. Cleared in catch so a failed
                     // run skips release.
-                    bool __qsVar1____QsRefCallIterationCounter____bool__ = true;
+                    bool releaseQubits = true;
                     try
                     {
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.H__).Apply(__qsVar0__qubits__s[(int)0L]);
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.H__).Apply(__qsVar0__qubits__s[(int)1L]);
+                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.H__).Apply(qubits[(int)0L]);
+                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.H__).Apply(qubits[(int)1L]);
                         // Expected dump: amplitude 1/2 on each of |00⟩, |01⟩, |10⟩ and |11⟩.
                         this.Microsoft__Quantum__Diagnostics__DumpMachine.Apply(QVoid.Instance);
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<System.ValueTuple<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Qubit>, Microsoft.Quantum.Simulation.Core.QVoid>)this.CNOT__).Apply((__qsVar0__qubits__s[(int)0L], __qsVar0__qubits__s[(int)1L]));
+                        ((Microsoft.Quantum.Simulation.Core.ICallable<System.ValueTuple<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Qubit>, Microsoft.Quantum.Simulation.Core.QVoid>)this.CNOT__).Apply((qubits[(int)0L], qubits[(int)1L]));
                         // Dump should match the previous one. CNOT swaps |10⟩ and |11⟩, and those
                         // already hold equal amplitudes, so the state is unchanged.
                         this.Microsoft__Quantum__Diagnostics__DumpMachine.Apply(QVoid.Instance);
                         // Measures qubit 1 only. Zero and One each have probability 1/2,
                         // independent of qubit 0.
-                        Microsoft.Quantum.Simulation.Core.Result __qsVar2__results__s = ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Result>)this.M__).Apply(__qsVar0__qubits__s[(int)1L]);
+                        Microsoft.Quantum.Simulation.Core.Result result = ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Result>)this.M__).Apply(qubits[(int)1L]);
                         // Returns both qubits to zero so the release in finally receives zeroed
                         // qubits.
-                        this.ResetAll__.Apply(__qsVar0__qubits__s);
-                        return __qsVar2__results__s;
+                        this.ResetAll__.Apply(qubits);
+                        return result;
                     }
                     catch
                     {
                         // Prevents release of qubits whose state after the exception is unknown.
-                        __qsVar1____QsRefCallIterationCounter____bool__ = false;
+                        releaseQubits = false;
                         throw;
                     }
                     finally
                     {
-                        if (__qsVar1____QsRefCallIterationCounter____bool__)
+                        if (releaseQubits)
                         {
-                            this.Release__.Apply(__qsVar0__qubits__s);
+                            this.Release__.Apply(qubits);
                         }
                     }
                 }

@@ -123,13 +123,13 @@ namespace SNIPPET
                     {
                         // This reads indices i through i+3, so the register must hold at least
                         // count+3 results.
-                        var tempq = new Microsoft.Quantum.Simulation.Core.QArray<Microsoft.Quantum.Simulation.Core.Result>(new[]{result[i], result[i+1], result[i+2], result[i+3]});
-                        var temp = getFitness.Apply(tempq?.Copy());
+                        var frame = new Microsoft.Quantum.Simulation.Core.QArray<Microsoft.Quantum.Simulation.Core.Result>(new[]{result[i], result[i+1], result[i+2], result[i+3]});
+                        var fitness = getFitness.Apply(frame?.Copy());
                         // The comparison is strict, so when two scores tie, the earlier index is
                         // kept.
-                        if (maxi < temp)
+                        if (maxi < fitness)
                         {
-                            maxi = temp;
+                            maxi = fitness;
                             bestframe = i;
                         }
                     }
@@ -447,14 +447,14 @@ namespace SNIPPET
                         // three results.
                         foreach (var j in new Microsoft.Quantum.Simulation.Core.Range(0, count-1))
                         {
-                            var tempq = new Microsoft.Quantum.Simulation.Core.QArray<Microsoft.Quantum.Simulation.Core.Result>(new[]{q_measure_result[j], q_measure_result[j+1], q_measure_result[j+2], q_measure_result[j+3]});
-                            var temp = getFitness.Apply(tempq?.Copy());
+                            var frame = new Microsoft.Quantum.Simulation.Core.QArray<Microsoft.Quantum.Simulation.Core.Result>(new[]{q_measure_result[j], q_measure_result[j+1], q_measure_result[j+2], q_measure_result[j+3]});
+                            var fitness = getFitness.Apply(frame?.Copy());
                             // The strict comparison against a start of 0.0 means a frame wins only
                             // with a positive score, and ties keep the earlier frame; with no
                             // positive score the first frame stands, so bestframe is never -1.
-                            if (maxi < temp)
+                            if (maxi < fitness)
                             {
-                                maxi = temp;
+                                maxi = fitness;
                                 bestframe = j;
                                 Message.Apply($"Winner is: {bestframe}");
                             }
@@ -552,11 +552,11 @@ namespace SNIPPET
                             q_measure_result = MicrosoftQuantumCanonMultiM.Apply(qnew?.Copy());
                             foreach (var j in new Microsoft.Quantum.Simulation.Core.Range(0, count-1))
                             {
-                                var tempq = new Microsoft.Quantum.Simulation.Core.QArray<Microsoft.Quantum.Simulation.Core.Result>(new[]{q_measure_result[j], q_measure_result[j+1], q_measure_result[j+2], q_measure_result[j+3]});
-                                var temp = getFitness.Apply(tempq?.Copy());
-                                if (maxi < temp)
+                                var frame = new Microsoft.Quantum.Simulation.Core.QArray<Microsoft.Quantum.Simulation.Core.Result>(new[]{q_measure_result[j], q_measure_result[j+1], q_measure_result[j+2], q_measure_result[j+3]});
+                                var fitness = getFitness.Apply(frame?.Copy());
+                                if (maxi < fitness)
                                 {
-                                    maxi = temp;
+                                    maxi = fitness;
                                     bestframe = j;
                                 }
                             }

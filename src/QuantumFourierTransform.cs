@@ -58,10 +58,10 @@ namespace SNIPPET
                         // The rotation angle is 2π / 2^(1 + (j - i)), so the next qubit (j - i =
                         // 1) gives π/2, the one after gives π/4, and each further qubit halves the
                         // angle again.
-                        var l__3 = (1.0 + Microsoft__Quantum__Convert__IntAsDouble.Apply((j - i)));
+                        var exponent = (1.0 + Microsoft__Quantum__Convert__IntAsDouble.Apply((j - i)));
                         // Qubit j is the control and qubit i is the target, so each later qubit
                         // adds its phase onto qubit i after qubit i's Hadamard.
-                        PhaseRotationGate.Controlled.Apply(((new QArray<Qubit>(qs[j])), (((2.0 * Microsoft__Quantum__Math__PI.Apply(QVoid.Instance)) / Microsoft__Quantum__Math__PowD.Apply((2.0, l__3))), qs[i])));
+                        PhaseRotationGate.Controlled.Apply(((new QArray<Qubit>(qs[j])), (((2.0 * Microsoft__Quantum__Math__PI.Apply(QVoid.Instance)) / Microsoft__Quantum__Math__PowD.Apply((2.0, exponent))), qs[i])));
                     }
                 }
             }
@@ -105,10 +105,10 @@ namespace SNIPPET
                     // nearest, mirroring the body's order.
                     foreach (var j in RangeReverse__.Apply(new QRange((i + 1L), (qs.Length - 1L))))
                     {
-                        var l__7 = (1.0 + Microsoft__Quantum__Convert__IntAsDouble.Apply((j - i)));
+                        var exponent = (1.0 + Microsoft__Quantum__Convert__IntAsDouble.Apply((j - i)));
                         // The adjoint of the controlled rotation turns by the negative of the same
                         // angle used in the body.
-                        PhaseRotationGate.Controlled.Adjoint.Apply(((new QArray<Qubit>(qs[j])), (((2.0 * Microsoft__Quantum__Math__PI.Apply(QVoid.Instance)) / Microsoft__Quantum__Math__PowD.Apply((2.0, l__7))), qs[i])));
+                        PhaseRotationGate.Controlled.Adjoint.Apply(((new QArray<Qubit>(qs[j])), (((2.0 * Microsoft__Quantum__Math__PI.Apply(QVoid.Instance)) / Microsoft__Quantum__Math__PowD.Apply((2.0, exponent))), qs[i])));
                     }
                 }
 
@@ -135,8 +135,8 @@ namespace SNIPPET
                 {
                     foreach (var j in new QRange((i + 1L), (qs.Length - 1L)))
                     {
-                        var l__11 = (1.0 + Microsoft__Quantum__Convert__IntAsDouble.Apply((j - i)));
-                        PhaseRotationGate.Controlled.Controlled.Apply((__controls__, ((new QArray<Qubit>(qs[j])), (((2.0 * Microsoft__Quantum__Math__PI.Apply(QVoid.Instance)) / Microsoft__Quantum__Math__PowD.Apply((2.0, l__11))), qs[i]))));
+                        var exponent = (1.0 + Microsoft__Quantum__Convert__IntAsDouble.Apply((j - i)));
+                        PhaseRotationGate.Controlled.Controlled.Apply((__controls__, ((new QArray<Qubit>(qs[j])), (((2.0 * Microsoft__Quantum__Math__PI.Apply(QVoid.Instance)) / Microsoft__Quantum__Math__PowD.Apply((2.0, exponent))), qs[i]))));
                     }
                 }
             }
@@ -176,8 +176,8 @@ namespace SNIPPET
                 {
                     foreach (var j in RangeReverse__.Apply(new QRange((i + 1L), (qs.Length - 1L))))
                     {
-                        var l__15 = (1.0 + Microsoft__Quantum__Convert__IntAsDouble.Apply((j - i)));
-                        PhaseRotationGate.Controlled.Adjoint.Controlled.Apply((__controls__, ((new QArray<Qubit>(qs[j])), (((2.0 * Microsoft__Quantum__Math__PI.Apply(QVoid.Instance)) / Microsoft__Quantum__Math__PowD.Apply((2.0, l__15))), qs[i]))));
+                        var exponent = (1.0 + Microsoft__Quantum__Convert__IntAsDouble.Apply((j - i)));
+                        PhaseRotationGate.Controlled.Adjoint.Controlled.Apply((__controls__, ((new QArray<Qubit>(qs[j])), (((2.0 * Microsoft__Quantum__Math__PI.Apply(QVoid.Instance)) / Microsoft__Quantum__Math__PowD.Apply((2.0, exponent))), qs[i]))));
                     }
                 }
 

@@ -10,7 +10,7 @@ namespace SNIPPET
     /// </summary>
     public partial class TestPrepareQubits
     {
-        private Result j(QVoid __in__)
+        private Result MeasureRandomMessages(QVoid __in__)
         {
             var qubits = this.Allocate.Apply(3L);
             bool releaseQubits = true;

@@ -63,28 +63,28 @@ namespace SNIPPET
             // (false, 1) at once.
             if ((((m % 2L) == 0L)))
             {
-                // ap = a^(m/2) mod r, for example 7^2 mod 15 = 4 when a = 7, m = 4, r = 15.
-                var ap = Microsoft__Quantum__Math__ExpModI.Apply((a, (m / 2L), r));
+                // halfPower = a^(m/2) mod r, for example 7^2 mod 15 = 4 when a = 7, m = 4, r = 15.
+                var halfPower = Microsoft__Quantum__Math__ExpModI.Apply((a, (m / 2L), r));
                 // This test with || holds whenever r - 1 and r + 1 differ, so in practice the
                 // branch is always taken; the else branch below is reached only when both
                 // comparisons fail together.
-                if ((((ap != (r - 1L))) || ((ap != (r + 1L)))))
+                if ((((halfPower != (r - 1L))) || ((halfPower != (r + 1L)))))
                 {
                     // A uniform draw over 0..1 picks at random which of the two divisors becomes
                     // the guess.
-                    var ar = Microsoft__Quantum__Random__DiscreteUniformDistribution.Apply((0L, 1L));
+                    var coin = Microsoft__Quantum__Random__DiscreteUniformDistribution.Apply((0L, 1L));
                     // Both candidate divisors are computed before the draw, and only one of them
-                    // is kept. With ap = 4 and r = 15, gcd(3, 15) = 3 and gcd(5, 15) = 5.
-                    var @as = Microsoft__Quantum__Math__GreatestCommonDivisorI.Apply(((ap - 1L), r));
-                    var at = Microsoft__Quantum__Math__GreatestCommonDivisorI.Apply(((ap + 1L), r));
-                    var au = ar.Sample.Apply<long>(QVoid.Instance);
-                    if ((au == 0L))
+                    // is kept. With halfPower = 4 and r = 15, gcd(3, 15) = 3 and gcd(5, 15) = 5.
+                    var divisorMinus = Microsoft__Quantum__Math__GreatestCommonDivisorI.Apply(((halfPower - 1L), r));
+                    var divisorPlus = Microsoft__Quantum__Math__GreatestCommonDivisorI.Apply(((halfPower + 1L), r));
+                    var draw = coin.Sample.Apply<long>(QVoid.Instance);
+                    if ((draw == 0L))
                     {
-                        x = @as;
+                        x = divisorMinus;
                     }
                     else
                     {
-                        x = at;
+                        x = divisorPlus;
                     }
                     // A divisor of 1 or of r itself splits nothing, so the guess is reported as
                     // failed but still returned.
