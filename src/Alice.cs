@@ -78,9 +78,9 @@ namespace SNIPPET
                 {
                     // Basis 0 is the computational basis: bit 1 is X applied to the zero state,
                     // bit 0 leaves the qubit alone.
-                    if (((long)(bases[i])) == 0L)
+                    if (bases[i] == 0L)
                     {
-                        if (((long)(bits[i])) == 1L)
+                        if (bits[i] == 1L)
                         {
                             X__.Apply(qs[i]);
                         }
@@ -89,7 +89,7 @@ namespace SNIPPET
                     {
                         // Basis 1 is the Hadamard basis: bit 0 gives H on zero, bit 1 gives X then
                         // H.
-                        if (((long)(bits[i])) == 0L)
+                        if (bits[i] == 0L)
                         {
                             H__.Apply(qs[i]);
                         }

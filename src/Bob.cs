@@ -71,7 +71,7 @@ namespace SNIPPET
                 {
                     // Basis 0 measures directly in the computational basis, matching the sender's
                     // basis 0.
-                    if (((long)(bases[i])) == 0L)
+                    if (bases[i] == 0L)
                     {
                         var result = M__.Apply(qs[i]);
                         // Result.Zero becomes 0 and any other result becomes 1, the same 0/1

@@ -39,7 +39,7 @@ namespace SNIPPET {
                 // integer. This is exact while the exponent stays small enough for a double to
                 // hold the power of two.
                 var op = Microsoft__Quantum__Canon__OperationPowCA.Apply<IUnitary>((U, Microsoft__Quantum__Math__Truncate.Apply(Microsoft__Quantum__Math__PowD.Apply((2D, Microsoft__Quantum__Convert__IntAsDouble.Apply(estimation_qs.Length - 1L - idx))))));
-                ((ICallable)op.Controlled).Apply((object)((IQArray<Qubit>)new QArray<Qubit>(estimation_qs[idx]), target_qubit));
+                op.Controlled.Apply(((IQArray<Qubit>)new QArray<Qubit>(estimation_qs[idx]), target_qubit));
             }
 
             return QVoid.Instance;

@@ -42,17 +42,17 @@ namespace SNIPPET {
             try{
                 // The first qubit goes to |+> so that the oracle's phase on |1> turns into a
                 // relative phase that the second Hadamard can read.
-                this.MicrosoftQuantumIntrinsicH.Apply(qubits[(int)( 0 )]);
+                this.MicrosoftQuantumIntrinsicH.Apply(qubits[0L]);
                 // The second qubit is also put in superposition, but none of the phase oracles
                 // shown here touches it, so it has no effect on the outcome.
-                this.MicrosoftQuantumIntrinsicH.Apply(qubits[(int)( 1 )]);
+                this.MicrosoftQuantumIntrinsicH.Apply(qubits[1L]);
                 // The oracle gets the whole register. An oracle that takes a single Qubit, like
                 // Oracle_I, does not match this argument.
                 oracle.Apply(qubits);
                 // This Hadamard maps |+> to |0> and |-> to |1>, turning the phase into a bit.
                 // Without it, M would give a random result.
-                this.MicrosoftQuantumIntrinsicH.Apply(qubits[(int)( 0 )]);
-                var result = this.MicrosoftQuantumIntrinsicM.Apply(qubits[(int)( 0 )]);
+                this.MicrosoftQuantumIntrinsicH.Apply(qubits[0L]);
+                var result = this.MicrosoftQuantumIntrinsicM.Apply(qubits[0L]);
                 // Example: identity leaves |+>, which measures Zero, so it is constant. Z gives
                 // |->, which measures One, so it is balanced. A global sign such as -1 never
                 // changes this.

@@ -30,20 +30,15 @@ namespace SNIPPET
         {
             // Each test number is factored in turn, with a blank line printed between runs. The
             // per-number results are not combined, and the operation returns 0.
-            var a = 21L;
-            var m = this.Factorization__.Apply(a);
+            this.Factorization__.Apply(21L);
             this.Message__.Apply("\n");
-            var r = 15L;
-            var x = this.Factorization__.Apply(r);
+            this.Factorization__.Apply(15L);
             this.Message__.Apply("\n");
-            var ao = 12L;
-            var ap = this.Factorization__.Apply(ao);
+            this.Factorization__.Apply(12L);
             this.Message__.Apply("\n");
-            var aq = 9L;
-            var ar = this.Factorization__.Apply(aq);
+            this.Factorization__.Apply(9L);
             this.Message__.Apply("\n");
-            var @as = 99L;
-            var at = this.Factorization__.Apply(@as);
+            this.Factorization__.Apply(99L);
             this.Message__.Apply("\n");
             return 0L;
         }

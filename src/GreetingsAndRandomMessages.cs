@@ -87,8 +87,7 @@ namespace SNIPPET
         {
             // PI is evaluated and converted to text first, so HelloQ receives a string such as
             // "Hello 3.14159...!" once its formatting is applied.
-            var l__1 = this.MicrosoftQuantumConvertDoubleAsString.Apply(this.MicrosoftQuantumMathPI.Apply(QVoid.Instance));
-            this.HelloQ.Apply(l__1);
+            this.HelloQ.Apply(this.MicrosoftQuantumConvertDoubleAsString.Apply(this.MicrosoftQuantumMathPI.Apply(QVoid.Instance)));
             return QVoid.Instance;
         }
         ;
@@ -128,7 +127,7 @@ namespace SNIPPET
             // Reset makes H act on |0⟩, giving |+⟩. Without it, a qubit in |1⟩ would end in |-⟩
             // instead.
             this.MicrosoftQuantumIntrinsicReset.Apply(q);
-            ((ICallable<global::Microsoft.Quantum.Simulation.Core.Qubit, global::Microsoft.Quantum.Simulation.Core.QVoid>)this.MicrosoftQuantumIntrinsicH).Apply(q);
+            this.MicrosoftQuantumIntrinsicH.Apply(q);
             return QVoid.Instance;
         }
         ;
@@ -167,8 +166,8 @@ namespace SNIPPET
             // Reset must come first: X maps |0⟩ to |1⟩ and H then gives |-⟩. Starting from any
             // other state, X followed by H would not produce |-⟩.
             this.MicrosoftQuantumIntrinsicReset.Apply(q);
-            ((ICallable<global::Microsoft.Quantum.Simulation.Core.Qubit, global::Microsoft.Quantum.Simulation.Core.QVoid>)this.MicrosoftQuantumIntrinsicX).Apply(q);
-            ((ICallable<global::Microsoft.Quantum.Simulation.Core.Qubit, global::Microsoft.Quantum.Simulation.Core.QVoid>)this.MicrosoftQuantumIntrinsicH).Apply(q);
+            this.MicrosoftQuantumIntrinsicX.Apply(q);
+            this.MicrosoftQuantumIntrinsicH.Apply(q);
             return QVoid.Instance;
         }
         ;
@@ -209,8 +208,7 @@ namespace SNIPPET
             var q = __in__;
             // RandomInt(2) yields 0 or 1, so each branch is taken about half the time. Any other
             // value, if one were returned, falls into the |+⟩ branch.
-            var l__5 = this.MicrosoftQuantumMathRandomInt.Apply(2L);
-            if (l__5 == 0)
+            if (this.MicrosoftQuantumMathRandomInt.Apply(2L) == 0)
             {
                 // The message is emitted before the state is prepared, so the log line is printed
                 // even if the preparation that follows throws.

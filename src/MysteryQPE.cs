@@ -85,7 +85,7 @@ namespace SNIPPET {
                     // of the oracle's action on our measuring qubit.
 
                     #line 18
-                    ControlledUnitaries__.Apply(ValueTuple.Create((IQArray<Qubit>)first_reg__, (IUnitary)TGate, (Qubit)measuring_qubit));
+                    ControlledUnitaries__.Apply(ValueTuple.Create(first_reg__, (IUnitary)TGate, measuring_qubit));
 
                     #line 20
                     // This dump sits between the controlled T and the inverse transform. Moving it
@@ -107,7 +107,7 @@ namespace SNIPPET {
 
                     #line 28
                     var bit_string__ = Microsoft__Quantum__Arrays__ForEach.Apply<IQArray<long>>(ValueTuple.Create(
-                        ((ICallable<Qubit, long>)(MeasureBitOp.Partial<Qubit>(__arg3__ => __arg3__))), (IQArray<Qubit>)first_reg__));
+                        MeasureBitOp.Partial<Qubit>(__arg3__ => __arg3__), first_reg__));
 
                     #line 30
                     // The target qubit is reset before it leaves the try block, because release

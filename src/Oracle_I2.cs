@@ -32,7 +32,7 @@ namespace SNIPPET {
             var qubits = __in__;
             // Only index 0 is touched. The register must hold at least one qubit, otherwise
             // indexing fails. Qubit 1 is never used.
-            this.MicrosoftQuantumIntrinsicI.Apply((qubits[(int)(0L)]));
+            this.MicrosoftQuantumIntrinsicI.Apply((qubits[0L]));
             return QVoid.Instance;
         };
         #endregion

@@ -31,7 +31,7 @@ namespace SNIPPET {
             var qubits = __in__;
             // Acts only on index 0, so the register needs at least one element. Example: |+> on
             // qubit 0 becomes |->, so DeutschAlgorithm measures One and prints "Is balanced!".
-            this.MicrosoftQuantumIntrinsicZ.Apply((qubits[(int)(0L)]));
+            this.MicrosoftQuantumIntrinsicZ.Apply((qubits[0L]));
             return QVoid.Instance;
         };
         #endregion

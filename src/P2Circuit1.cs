@@ -10,8 +10,6 @@ namespace SNIPPET{
     using Microsoft.Quantum.Preparation;
     using Microsoft.Quantum.Arrays;
     using Microsoft.Quantum.Unstable.Arithmetic;
-    using Microsoft.Quantum.Intrinsic;
-    using Microsoft.Quantum.Convert;
     using Microsoft.Quantum.Measurement;
     using Microsoft.Quantum.Math;
     using Microsoft.Quantum.Diagnostics;

@@ -72,15 +72,15 @@ namespace SNIPPET {
                     bool releaseQubits = true;
                     try
                     {
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.H__).Apply(qubits[(int)0L]);
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.X__).Apply(qubits[(int)0L]);
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<System.ValueTuple<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Qubit>, Microsoft.Quantum.Simulation.Core.QVoid>)this.CNOT__).Apply((qubits[(int)0L], qubits[(int)1L]));
+                        this.H__.Apply(qubits[0L]);
+                        this.X__.Apply(qubits[0L]);
+                        this.CNOT__.Apply((qubits[0L], qubits[1L]));
                         // Expected dump: amplitude 1/√2 on |00⟩ and on |11⟩. H on |0⟩ gives |+⟩, X
                         // leaves |+⟩ unchanged, and CNOT copies qubit 0 into qubit 1.
                         this.Microsoft__Quantum__Diagnostics__DumpMachine.Apply(QVoid.Instance);
                         // Only qubit 1 is measured. Each outcome has probability 1/2, and qubit 0
                         // collapses to the same value.
-                        Microsoft.Quantum.Simulation.Core.Result result = ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Result>)this.M__).Apply(qubits[(int)1L]);
+                        Microsoft.Quantum.Simulation.Core.Result result = this.M__.Apply(qubits[1L]);
                         // Both qubits must be back in the zero state before release. Removing this
                         // makes release see a measured, possibly One, qubit.
                         this.ResetAll__.Apply(qubits);

@@ -69,17 +69,17 @@ namespace SNIPPET {
                     bool releaseQubits = true;
                     try
                     {
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.H__).Apply(qubits[(int)0L]);
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.X__).Apply(qubits[(int)0L]);
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.X__).Apply(qubits[(int)1L]);
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<System.ValueTuple<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Qubit>, Microsoft.Quantum.Simulation.Core.QVoid>)this.CNOT__).Apply((qubits[(int)0L], qubits[(int)1L]));
+                        this.H__.Apply(qubits[0L]);
+                        this.X__.Apply(qubits[0L]);
+                        this.X__.Apply(qubits[1L]);
+                        this.CNOT__.Apply((qubits[0L], qubits[1L]));
                         // Expected dump: amplitude 1/√2 on |01⟩ and on |10⟩. H then X gives |+⟩ on
                         // qubit 0, X sets qubit 1 to One, and CNOT flips qubit 1 where qubit 0 is
                         // One.
                         this.Microsoft__Quantum__Diagnostics__DumpMachine.Apply(QVoid.Instance);
                         // Qubit 1 reads Zero or One with probability 1/2 each. Qubit 0 collapses
                         // to the opposite value.
-                        Microsoft.Quantum.Simulation.Core.Result result = ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Result>)this.M__).Apply(qubits[(int)1L]);
+                        Microsoft.Quantum.Simulation.Core.Result result = this.M__.Apply(qubits[1L]);
                         // Zeroes both qubits so release gets qubits in their initial state.
                         this.ResetAll__.Apply(qubits);
                         return result;

@@ -68,17 +68,17 @@ namespace SNIPPET {
                     bool releaseQubits = true;
                     try
                     {
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.H__).Apply(qubits[(int)0L]);
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.QVoid>)this.H__).Apply(qubits[(int)1L]);
+                        this.H__.Apply(qubits[0L]);
+                        this.H__.Apply(qubits[1L]);
                         // Expected dump: amplitude 1/2 on each of |00⟩, |01⟩, |10⟩ and |11⟩.
                         this.Microsoft__Quantum__Diagnostics__DumpMachine.Apply(QVoid.Instance);
-                        ((Microsoft.Quantum.Simulation.Core.ICallable<System.ValueTuple<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Qubit>, Microsoft.Quantum.Simulation.Core.QVoid>)this.CNOT__).Apply((qubits[(int)0L], qubits[(int)1L]));
+                        this.CNOT__.Apply((qubits[0L], qubits[1L]));
                         // Dump should match the previous one. CNOT swaps |10⟩ and |11⟩, and those
                         // already hold equal amplitudes, so the state is unchanged.
                         this.Microsoft__Quantum__Diagnostics__DumpMachine.Apply(QVoid.Instance);
                         // Measures qubit 1 only. Zero and One each have probability 1/2,
                         // independent of qubit 0.
-                        Microsoft.Quantum.Simulation.Core.Result result = ((Microsoft.Quantum.Simulation.Core.ICallable<Microsoft.Quantum.Simulation.Core.Qubit, Microsoft.Quantum.Simulation.Core.Result>)this.M__).Apply(qubits[(int)1L]);
+                        Microsoft.Quantum.Simulation.Core.Result result = this.M__.Apply(qubits[1L]);
                         // Returns both qubits to zero so the release in finally receives zeroed
                         // qubits.
                         this.ResetAll__.Apply(qubits);

@@ -56,10 +56,10 @@ namespace SNIPPET {
                     // come after all controlled powers and before measurement.
                     QuantumFourierTransform__.Adjoint.Apply(estimation_qs);
                     // Prints the simulator state before measurement collapses it.
-                    Microsoft__Quantum__Diagnostics__DumpMachine.Apply((object)QVoid.Instance);
+                    Microsoft__Quantum__Diagnostics__DumpMachine.Apply(QVoid.Instance);
                     // The bits come out in the same order as the estimation qubits, with qubit 0
                     // first.
-                    var results = Microsoft__Quantum__Arrays__ForEach.Apply<IQArray<Int64>>((object)(MeasureBitOp.Partial<Qubit>((Qubit __arg3__) => __arg3__), estimation_qs));
+                    var results = Microsoft__Quantum__Arrays__ForEach.Apply<IQArray<Int64>>((MeasureBitOp.Partial<Qubit>((Qubit __arg3__) => __arg3__), estimation_qs));
                     // The target must be back in |0> before release. The estimation qubits need no
                     // reset here because they have already been measured.
                     Reset__.Apply(target_qubit);

@@ -32,8 +32,7 @@ namespace SNIPPET
         public override Func<QVoid, long> __Body__ { get => (__in__ => {
             // The bounds passed to DrawRandomInt are both inclusive, so the only possible results
             // are 0 and 1.
-            var value42 = (Microsoft__Quantum__Random__DrawRandomInt.Apply((0L, 1L)));
-            return value42;
+            return Microsoft__Quantum__Random__DrawRandomInt.Apply((0L, 1L));
         }
         ); }
 

@@ -33,10 +33,9 @@ namespace SNIPPET {
         public override global::System.Func<global::Microsoft.Quantum.Simulation.Core.QVoid, global::Microsoft.Quantum.Simulation.Core.QVoid> __Body__ => (__in__) => 
         {
             // Allocate input qubits
-            var g = 7L;
             // Seven input qubits and one separate target qubit are allocated, eight in all; the
             // target is passed to Task4 apart from the register.
-            var (qubits, controlTarget) = (this.Allocate__.Apply(g), this.Allocate__.Apply());
+            var (qubits, controlTarget) = (this.Allocate__.Apply(7L), this.Allocate__.Apply());
             var releaseQubits = true;
             try {
                 // Putting each of the seven qubits into equal superposition gives Task4 all 2^7 =
@@ -126,10 +125,9 @@ namespace SNIPPET {
         public override global::System.Func<global::Microsoft.Quantum.Simulation.Core.QVoid, global::Microsoft.Quantum.Simulation.Core.QVoid> __Body__ => (__in__) => 
         {
             // Allocate input qubits
-            var g = 7L;
             // Same register shape as the dump wrapper, seven inputs plus one target, so the
             // estimates match the setup that is inspected there.
-            var (qubits, controlTarget) = (this.Allocate__.Apply(g), this.Allocate__.Apply());
+            var (qubits, controlTarget) = (this.Allocate__.Apply(7L), this.Allocate__.Apply());
             var releaseQubits = true;
             try {
                 // No reset happens before release here; this relies on the target machine

@@ -51,8 +51,8 @@ namespace SNIPPET
                 // The qubits are read as a little-endian integer, with the first qubit as the
                 // least significant bit, as the arithmetic operations expect.
                 var x1 = new LittleEndian(xs);
-                ((ICallable<(long,long,LittleEndian),QVoid>)superposition__).Apply((a, m, x1));
-                ((ICallable<(long,long,LittleEndian),QVoid>)Microsoft__Quantum__Arithmetic__MultiplyByModularInteger).Apply((r, x, x1));
+                superposition__.Apply((a, m, x1));
+                Microsoft__Quantum__Arithmetic__MultiplyByModularInteger.Apply((r, x, x1));
                 
             }
             catch
