@@ -36,7 +36,7 @@ namespace SNIPPET
             var (a, N, r, regist) = (__in__);
             // The coprimality result is computed but never read, so a non-coprime a still reaches
             // the multiplication below.
-            var isCoprime = (bool)(determ_coprime__.Apply((a, N)));
+            var isCoprime = determ_coprime__.Apply((a, N));
             // The power is reduced classically first, so only one modular multiplication is
             // applied however large r is. For example, a=7, r=2, N=15 gives 49 mod 15 = 4, so the
             // register value x becomes 4x mod 15. Index 0 of the register is read as the least
@@ -48,7 +48,7 @@ namespace SNIPPET
         public override Func<(Int64,Int64,Int64,IQArray<Qubit>), QVoid> __AdjointBody__ => (__in__) =>
         {
             var (a, N, r, regist) = (__in__);
-            var isCoprime = (bool)(determ_coprime__.Apply((a, N)));
+            var isCoprime = determ_coprime__.Apply((a, N));
             // The adjoint multiplies by the modular inverse of the same factor, which undoes the
             // body. The factor must be coprime to N for that inverse to exist.
             Microsoft__Quantum__Arithmetic__MultiplyByModularInteger.Adjoint.Apply((Microsoft__Quantum__Math__ExpModI.Apply((a, r, N)), N, new LittleEndian(regist)));
@@ -58,7 +58,7 @@ namespace SNIPPET
         public override Func<(IQArray<Qubit>,(Int64,Int64,Int64,IQArray<Qubit>)), QVoid> __ControlledBody__ => (__in__) =>
         {
             var (control, (a, N, r, regist)) = (__in__);
-            var isCoprime = (bool)(determ_coprime__.Apply((a, N)));
+            var isCoprime = determ_coprime__.Apply((a, N));
             // The whole multiplication is conditioned on the control qubits, which is how phase
             // estimation applies one controlled power per counting qubit.
             Microsoft__Quantum__Arithmetic__MultiplyByModularInteger.Controlled.Apply((control, (Microsoft__Quantum__Math__ExpModI.Apply((a, r, N)), N, new LittleEndian(regist))));
@@ -68,7 +68,7 @@ namespace SNIPPET
         public override Func<(IQArray<Qubit>,(Int64,Int64,Int64,IQArray<Qubit>)), QVoid> __ControlledAdjointBody__ => (__in__) =>
         {
             var (control, (a, N, r, regist)) = (__in__);
-            var isCoprime = (bool)(determ_coprime__.Apply((a, N)));
+            var isCoprime = determ_coprime__.Apply((a, N));
             Microsoft__Quantum__Arithmetic__MultiplyByModularInteger.Adjoint.Controlled.Apply((control, (Microsoft__Quantum__Math__ExpModI.Apply((a, r, N)), N, new LittleEndian(regist))));
             return QVoid.Instance;
         }

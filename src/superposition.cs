@@ -43,12 +43,12 @@ namespace SNIPPET
             
             try
             {
-                ((ICallable<Qubit, QVoid>)(this.H__)).Apply(x);
-                ((ICallable<Qubit, QVoid>)(this.X__)).Apply(x);
-                ((ICallable<(IQArray<Qubit>,(Int64,LittleEndian)), QVoid>)(this.Microsoft__Quantum__Arithmetic__ApplyXorInPlace.Controlled)).Apply((new QArray<Qubit>(x), (a, r)));
-                ((ICallable<Qubit, QVoid>)(this.X__.Adjoint)).Apply(x);
-                ((ICallable<(IQArray<Qubit>,(Int64,LittleEndian)), QVoid>)(this.Microsoft__Quantum__Arithmetic__ApplyXorInPlace.Controlled)).Apply((new QArray<Qubit>(x), (m, r)));
-                ((ICallable)(this.Microsoft__Quantum__Canon__ControlledOnInt.Apply<Microsoft.Quantum.Simulation.Core.IUnitary>((m, this.Y__)))).Apply((((QTuple<IQArray<Qubit>>)(r)).Data, x));
+                this.H__.Apply(x);
+                this.X__.Apply(x);
+                this.Microsoft__Quantum__Arithmetic__ApplyXorInPlace.Controlled.Apply((new QArray<Qubit>(x), (a, r)));
+                this.X__.Adjoint.Apply(x);
+                this.Microsoft__Quantum__Arithmetic__ApplyXorInPlace.Controlled.Apply((new QArray<Qubit>(x), (m, r)));
+                this.Microsoft__Quantum__Canon__ControlledOnInt.Apply<Microsoft.Quantum.Simulation.Core.IUnitary>((m, this.Y__)).Apply((r.Data, x));
             }
             catch
             {
@@ -79,12 +79,12 @@ namespace SNIPPET
             
             try
             {
-                ((ICallable)(this.Microsoft__Quantum__Canon__ControlledOnInt.Apply<Microsoft.Quantum.Simulation.Core.IUnitary>((m, this.Y__))).Adjoint).Apply((((QTuple<IQArray<Qubit>>)(r)).Data, x));
-                ((ICallable<(IQArray<Qubit>,(Int64,LittleEndian)), QVoid>)(this.Microsoft__Quantum__Arithmetic__ApplyXorInPlace.Controlled.Adjoint)).Apply((new QArray<Qubit>(x), (m, r)));
-                ((ICallable<Qubit, QVoid>)(this.X__)).Apply(x);
-                ((ICallable<(IQArray<Qubit>,(Int64,LittleEndian)), QVoid>)(this.Microsoft__Quantum__Arithmetic__ApplyXorInPlace.Controlled.Adjoint)).Apply((new QArray<Qubit>(x), (a, r)));
-                ((ICallable<Qubit, QVoid>)(this.X__.Adjoint)).Apply(x);
-                ((ICallable<Qubit, QVoid>)(this.H__.Adjoint)).Apply(x);
+                this.Microsoft__Quantum__Canon__ControlledOnInt.Apply<Microsoft.Quantum.Simulation.Core.IUnitary>((m, this.Y__)).Adjoint.Apply((r.Data, x));
+                this.Microsoft__Quantum__Arithmetic__ApplyXorInPlace.Controlled.Adjoint.Apply((new QArray<Qubit>(x), (m, r)));
+                this.X__.Apply(x);
+                this.Microsoft__Quantum__Arithmetic__ApplyXorInPlace.Controlled.Adjoint.Apply((new QArray<Qubit>(x), (a, r)));
+                this.X__.Adjoint.Apply(x);
+                this.H__.Adjoint.Apply(x);
             }
             catch
             {
@@ -114,12 +114,12 @@ namespace SNIPPET
             
             try
             {
-                ((ICallable<(IQArray<Qubit>,Qubit), QVoid>)(this.H__.Controlled)).Apply((__controlQubits__, x));
-                ((ICallable<Qubit, QVoid>)(this.X__)).Apply(x);
-                ((ICallable<(IQArray<Qubit>,(IQArray<Qubit>,(Int64,LittleEndian))), QVoid>)(this.Microsoft__Quantum__Arithmetic__ApplyXorInPlace.Controlled.Controlled)).Apply((__controlQubits__, (new QArray<Qubit>(x), (a, r))));
-                ((ICallable<Qubit, QVoid>)(this.X__.Adjoint)).Apply(x);
-                ((ICallable<(IQArray<Qubit>,(IQArray<Qubit>,(Int64,LittleEndian))), QVoid>)(this.Microsoft__Quantum__Arithmetic__ApplyXorInPlace.Controlled.Controlled)).Apply((__controlQubits__, (new QArray<Qubit>(x), (m, r))));
-                ((ICallable)(this.Microsoft__Quantum__Canon__ControlledOnInt.Apply<Microsoft.Quantum.Simulation.Core.IUnitary>((m, this.Y__))).Controlled).Apply((__controlQubits__, (((QTuple<IQArray<Qubit>>)(r)).Data, x)));
+                this.H__.Controlled.Apply((__controlQubits__, x));
+                this.X__.Apply(x);
+                this.Microsoft__Quantum__Arithmetic__ApplyXorInPlace.Controlled.Controlled.Apply((__controlQubits__, (new QArray<Qubit>(x), (a, r))));
+                this.X__.Adjoint.Apply(x);
+                this.Microsoft__Quantum__Arithmetic__ApplyXorInPlace.Controlled.Controlled.Apply((__controlQubits__, (new QArray<Qubit>(x), (m, r))));
+                this.Microsoft__Quantum__Canon__ControlledOnInt.Apply<Microsoft.Quantum.Simulation.Core.IUnitary>((m, this.Y__)).Controlled.Apply((__controlQubits__, (r.Data, x)));
             }
             catch
             {
@@ -148,12 +148,12 @@ namespace SNIPPET
             
             try
             {
-                ((ICallable)(this.Microsoft__Quantum__Canon__ControlledOnInt.Apply<Microsoft.Quantum.Simulation.Core.IUnitary>((m, this.Y__))).Adjoint.Controlled).Apply((__controlQubits__, (((QTuple<IQArray<Qubit>>)(r)).Data, x)));
-                ((ICallable<(IQArray<Qubit>,(IQArray<Qubit>,(Int64,LittleEndian))), QVoid>)(this.Microsoft__Quantum__Arithmetic__ApplyXorInPlace.Controlled.Adjoint.Controlled)).Apply((__controlQubits__, (new QArray<Qubit>(x), (m, r))));
-                ((ICallable<Qubit, QVoid>)(this.X__)).Apply(x);
-                ((ICallable<(IQArray<Qubit>,(IQArray<Qubit>,(Int64,LittleEndian))), QVoid>)(this.Microsoft__Quantum__Arithmetic__ApplyXorInPlace.Controlled.Adjoint.Controlled)).Apply((__controlQubits__, (new QArray<Qubit>(x), (a, r))));
-                ((ICallable<Qubit, QVoid>)(this.X__.Adjoint)).Apply(x);
-                ((ICallable<(IQArray<Qubit>,Qubit), QVoid>)(this.H__.Adjoint.Controlled)).Apply((__controlQubits__, x));
+                this.Microsoft__Quantum__Canon__ControlledOnInt.Apply<Microsoft.Quantum.Simulation.Core.IUnitary>((m, this.Y__)).Adjoint.Controlled.Apply((__controlQubits__, (r.Data, x)));
+                this.Microsoft__Quantum__Arithmetic__ApplyXorInPlace.Controlled.Adjoint.Controlled.Apply((__controlQubits__, (new QArray<Qubit>(x), (m, r))));
+                this.X__.Apply(x);
+                this.Microsoft__Quantum__Arithmetic__ApplyXorInPlace.Controlled.Adjoint.Controlled.Apply((__controlQubits__, (new QArray<Qubit>(x), (a, r))));
+                this.X__.Adjoint.Apply(x);
+                this.H__.Adjoint.Controlled.Apply((__controlQubits__, x));
             }
             catch
             {
@@ -195,7 +195,7 @@ namespace SNIPPET
             /// This reports the register's qubits as the qubits this operation touches. It gives
             /// null when the register or its data is null.
             /// </summary>
-            IEnumerable<Qubit> IApplyData.Qubits => ((IApplyData)(((QTuple<IQArray<Qubit>>)(Data.Item3))?.Data))?.Qubits;
+            IEnumerable<Qubit> IApplyData.Qubits => ((IApplyData)Data.Item3?.Data)?.Qubits;
         }
         
         public override IApplyData __DataIn__((Int64,Int64,LittleEndian) data) => new In(data);
